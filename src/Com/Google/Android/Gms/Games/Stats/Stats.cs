@@ -1,0 +1,9 @@
+namespace Com.Google.Android.Gms.Games.Stats {
+/// <summary>
+/// Loads player statistics asynchronously through a connected client. The bool is passed through
+/// unchanged.
+/// </summary>
+public interface Stats {
+Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1,bool arg_bool_2);
+}
+}

@@ -1,0 +1,9 @@
+using pb = global::GoogleMobileAds;
+namespace GoogleMobileAds.Api {
+/// <summary>
+/// Gender values that can be set on an ad request.
+/// </summary>
+public enum Gender {
+    Unknown, Male, Female
+}
+}

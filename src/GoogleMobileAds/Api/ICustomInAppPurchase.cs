@@ -1,0 +1,13 @@
+using UnityEngine;
+using pb=global::GoogleMobileAds;
+namespace GoogleMobileAds.Api {
+/// <summary>
+/// An in-app purchase from an ad. Report the outcome once through RecordResolution.
+/// </summary>
+public interface ICustomInAppPurchase {
+    string ProductId {
+      get;
+    }
+    void RecordResolution(GoogleMobileAds.Api.PurchaseResolutionType resolution);
+}
+}
