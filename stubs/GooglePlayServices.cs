@@ -1,0 +1,13 @@
+// Stand-in for the Google Play services types that src/Com names; no job calls them, so these are the
+// plainest declarations that compile.
+namespace Com.Google.Android.Gms.Common.Api
+{
+    public class Status { }
+    public class PendingResult<R> { }
+    public class GoogleApiClient { }
+}
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    public class Stats_LoadPlayerStatsResultObject { }
+}
