@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class MenuChoosePlayer : MonoBehaviour
 {
@@ -50,5 +51,6 @@ public class MenuChoosePlayer : MonoBehaviour
 
     public void Play()
     {
+        SceneManager.LoadScene("City");
     }
 }
