@@ -101,7 +101,7 @@ public class Host
         foreach (GameObject go in Engine.objects.Where(o => !o.destroyed && o.activeInHierarchy))
         {
             string state = State(go, false);
-            if (state.Length > 0) sb.Append("\n" + go.name + state);
+            if (state.Length > 0 && !go.name.EndsWith("Label") && !OffScreen(go.transform.parent)) sb.Append("\n" + go.name + state);
         }
         return sb.ToString();
     }
@@ -115,6 +115,23 @@ public class Host
         return $"{go.name} tag={go.tag} active={go.activeInHierarchy} position={t.position} rotation={t.eulerAngles} scale={t.lossyScale}" + State(go, true);
     }
 
+    /// <summary>A panel that its animator keeps out ("Show" or "MenuOn" false) keeps its content off the screen.</summary>
+    static bool OffScreen(Transform t)
+    {
+        for (; t != null; t = t.parent)
+        {
+            Animator a = t.GetComponent<Animator>();
+            if (a != null && (a.parameters.TryGetValue("Show", out object v) || a.parameters.TryGetValue("MenuOn", out v)) && !(bool)v) return true;
+        }
+        return false;
+    }
+
+    static string Label(Button b)
+    {
+        Text label = b.GetComponentInChildren<Text>();
+        return label != null && label.enabled && label.text.Length > 0 ? $" \"{label.text}\"" : "";
+    }
+
     static string State(GameObject go, bool whole)
     {
         StringBuilder s = new StringBuilder();
@@ -124,7 +141,7 @@ public class Host
                 case Text t when t.enabled || whole: s.Append($" | Text \"{t.text.Replace("\n", "\\n")}\"" + (t.enabled ? "" : " (hidden)")); break;
                 case Image i when i.enabled || whole:
                     s.Append($" | Image {i.sprite?.name ?? "none"}" + (i.color == Color.white ? "" : " " + i.color) + (i.fillAmount < 1 ? $" fill {i.fillAmount:0.##}" : "") + (i.enabled ? "" : " (hidden)")); break;
-                case Button b when b.enabled || whole: s.Append(" | Button" + (b.interactable ? "" : " (not interactable)") + (b.enabled ? "" : " (hidden)")); break;
+                case Button b when b.enabled || whole: s.Append(" | Button" + Label(b) + (b.interactable ? "" : " (not interactable)") + (b.enabled ? "" : " (hidden)")); break;
                 case Camera cam when cam.enabled || whole: s.Append(" | Camera" + (cam.enabled ? " on" : " off")); break;
                 case Animator a: s.Append(" | Animator " + string.Join(" ", a.parameters.Select(p => p.Key + "=" + p.Value))); break;
                 case AudioSource au when au.isPlaying || whole: s.Append($" | Audio {au.clip?.name}" + (au.isPlaying ? " playing" : " stopped")); break;
