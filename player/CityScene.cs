@@ -350,6 +350,7 @@ public static partial class Scenes
         Btn("Btn_RateYes", rate.panelRate.transform, 540, 300, () => rate.Rate(true), "Yes");
         Btn("Btn_RateNo", rate.panelRate.transform, 740, 300, () => rate.Rate(false), "No");
         mc.panelVideo = Panel("PanelVideo", hud, null, false);
+        mc.panelVideo.SetActive(false);
         mc.textResult = Txt("TextResult", mc.panelVideo.transform, 640, 360);
 
         // The creature's data scene.
