@@ -151,7 +151,7 @@ public class MenuTests
         Assert.True(Play.Obj("PanelExit").activeSelf);
         p.Run("click Btn_ExitNo");
         Assert.False(Play.Obj("PanelExit").activeSelf);
-        Assert.Contains("[Application] Quit", p.Run("key escape", "click Btn_ExitYes"));
+        Assert.Contains("[Application] Quit", p.Run("key escape", "click Btn_RateNo", "click Btn_ExitYes"));
     }
 
     [Fact]
