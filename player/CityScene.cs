@@ -234,7 +234,7 @@ public static partial class Scenes
         Txt("MsjKeyText", msjKey.transform, 640, 360, "You need a key");
         Img("MsjKeyIcon", msjKey.transform, 580, 360, "Key");
         Txt("TxtEmpty", hud, 640, 420, "It is empty", "TxtEmpty");
-        Txt("TxtEnergy", hud, 640, 460, "Free energy drink!", "Txt_Energy");
+        Txt("TxtEnergyDrink", hud, 640, 460, "Free energy drink!", "Txt_Energy");
         Btn("Btn_DrinkMachine", hud, 640, 280, () => mc.BuyDrink(true), "Drink", "Btn_Drink");
 
         mc.panelItemFood = Img("PanelItemFood", hud, 640, 360, "Food").gameObject;
