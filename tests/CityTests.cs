@@ -54,4 +54,97 @@ public class CityTests
         City(1, null, p.data);
         Assert.False(Play.Obj("PanelTutorial").activeSelf);
     }
+
+    [Fact]
+    public void WalkingRunningAndWaterDrainHealthAndStandingStillHeals()
+    {
+        Play p = City();
+        p.Run("stick MoveStick 0 0.3", "wait 1");
+        Assert.Equal(1.5, Play.Obj("Player").transform.position.z, 1);
+        Assert.Equal(99.5, Player.curHealth, 1);
+        Assert.Equal("Walk", Player.sound.clip.name);
+        p.Run("stick MoveStick 0 1", "wait 1");
+        Assert.Equal(11.5, Play.Obj("Player").transform.position.z, 1);
+        Assert.Equal(98.5, Player.curHealth, 1);
+        Assert.Equal("Run", Player.sound.clip.name);
+        Assert.InRange(Play.Get<Image>("ImageHealth").fillAmount, 0.98, 0.99);
+        p.Run("stick MoveStick 0 0", "wait 1");
+        Assert.Equal(99.5, Player.curHealth, 1);
+        Assert.False(Player.sound.isPlaying);
+        p.Run("wait 2");
+        Assert.Equal(100, Player.curHealth, 1);
+        Walk(p, 1.8f, 2.3f);
+        Assert.True(Player.inWater);
+        Assert.Equal("Water", Player.sound.clip.name);
+        float before = Player.curHealth;
+        p.Run("stick MoveStick 0 1", "wait 0.5");
+        Assert.Equal(before - 4, Player.curHealth, 0);
+        p.Run("stick MoveStick 0 0", "wait 1");
+        Assert.Equal(before - 4, Player.curHealth, 0);
+    }
+
+    [Fact]
+    public void WeakPlayersCrawlAndDieWhenHealthRunsOut()
+    {
+        Play p = City();
+        Player.curHealth = 10;
+        p.Run("stick MoveStick 0 1", "wait 1");
+        Assert.Equal(2.5, Play.Obj("Player").transform.position.z, 1);
+        Assert.Equal(9.75, Player.curHealth, 1);
+        Player.curHealth = 0.5f;
+        p.Run("wait 1.2");
+        Assert.True(Play.Obj("PanelDead").activeSelf);
+        Assert.Equal("Dead", Player.sound.clip.name);
+        p.Run("click Btn_DeadNotSave", "wait 0.1");
+        Assert.Equal("Marquesina", Play.Scene);
+        Assert.Null(p.Pref("Item5"));
+    }
+
+    [Fact]
+    public void TheDeadZoneKillsAtTheNextCollisionAndAVideoSavesTheProgress()
+    {
+        Play p = City();
+        Walk(p, 1.8f, 1.1f);
+        Assert.False(Player.isDown);
+        p.Run("stick MoveStick 0 1", "wait 2.4", "stick MoveStick 0 0", "wait 1.2");
+        Assert.True(Player.isDown);
+        Assert.True(Play.Obj("PanelDead").activeSelf);
+        Mc.cantCash = 77;
+        p.Run("click Btn_DeadSave", "wait 1");
+        Assert.Equal(new Color(0, 0, 0, 1), Play.Get<Image>("PanelVideo").color);
+        p.Run("wait 1.2");
+        Assert.Equal("Marquesina", Play.Scene);
+        Assert.Equal("77", p.Pref("Cash"));
+    }
+
+    [Fact]
+    public void TheCameraStickOrbitsTheCamera()
+    {
+        Play p = City();
+        Vector3 before = Play.Obj("CityCamera").transform.position;
+        p.Run("stick CameraStick 1 0", "wait 0.5", "stick CameraStick 0 0");
+        Assert.True(Play.Get<CamaraOrbital>("CityCamera").currentX < -50);
+        Assert.NotEqual(before, Play.Obj("CityCamera").transform.position);
+        Assert.Equal(5, (Play.Obj("CityCamera").transform.position - Play.Obj("Player").transform.position).magnitude, 1);
+    }
+
+    [Fact]
+    public void CreaturesComeUpToTheCapAndLeaveAfterTheirLifetime()
+    {
+        Play p = City();
+        int most = 0;
+        for (int i = 0; i < 40; i++)
+        {
+            p.Run("wait 5");
+            foreach (Pixelmon c in Engine.objects.Select(o => o.GetComponent<Pixelmon>()).Where(x => x != null)) c.time = 1000;
+            most = System.Math.Max(most, Mc.contPixEnPantalla);
+        }
+        Assert.Equal(5, most);
+        Assert.Equal(5, Mc.pointsInUse.Count(b => b));
+        Pixelmon first = Engine.objects.Select(o => o.GetComponent<Pixelmon>()).First(x => x != null);
+        first.time = 0.01f;
+        p.Run("wait 0.1");
+        Assert.Equal(4, Mc.pointsInUse.Count(b => b));
+        Assert.False(Mc.pointsInUse[first.numPoint]);
+    }
 }
