@@ -147,4 +147,112 @@ public class CityTests
         Assert.Equal(4, Mc.pointsInUse.Count(b => b));
         Assert.False(Mc.pointsInUse[first.numPoint]);
     }
+
+    [Fact]
+    public void DumpstersGiveTheirItemAfterTheSearchOrSayTheyAreEmpty()
+    {
+        Play p = City(2);
+        Walk(p, 0.9f, 0.85f);
+        p.Run("click Btn_CheckDumpster");
+        Assert.Equal("Garbage", Mc.audioItem.clip.name);
+        Assert.Contains("hidden", p.Run("click Btn_CheckDumpster"));
+        p.Run("wait 1.3");
+        Assert.True(Play.Get<Text>("TxtEmpty").enabled);
+        Walk(p, 0.9f, 2.95f);
+        int[] items = Mc.cantItems.ToArray(), balls = Mc.cantPokeball.ToArray();
+        int keys = Mc.cantKey, cash = Mc.cantCash;
+        p.Run("click Btn_CheckDumpster", "wait 1.2");
+        Assert.False(Play.Get<Text>("TxtEmpty").enabled);
+        p.Run("wait 1.5");
+        Assert.True(Mc.cantItems.Sum() + Mc.cantPokeball.Sum() + Mc.cantKey + Mc.cantCash > items.Sum() + balls.Sum() + keys + cash);
+    }
+
+    [Fact]
+    public void ABoxTakesAKeyZoomsTheCameraAndGivesBothGifts()
+    {
+        Play p = City(1);
+        Walk(p, 0.9f, 1.85f);
+        Assert.True(Play.Get<Image>("Btn_OpenBox").enabled);
+        int gifts = Play.Obj("MetalBox(Clone)").GetComponentsInChildren<Gift>().Length;
+        Assert.Equal(2, gifts);
+        int before = Mc.cantKey + Mc.cantCash + Mc.cantPokeball.Sum() + Mc.cantItems.Sum();
+        p.Run("click Btn_OpenBox");
+        Assert.True(Mc.zoomCamera.enabled);
+        p.Run("wait 1.1");
+        Assert.False(Mc.zoomCamera.enabled);
+        p.Run("wait 0.3");
+        Assert.Equal(9, Mc.cantKey);
+        p.Run("wait 4");
+        Assert.Empty(Play.Obj("MetalBox(Clone)").GetComponentsInChildren<Gift>());
+        Assert.True(Mc.cantKey + Mc.cantCash + Mc.cantPokeball.Sum() + Mc.cantItems.Sum() >= before + 1);
+    }
+
+    [Fact]
+    public void WithoutAKeyABoxAndTheOfficeShowTheNoKeyMessage()
+    {
+        Play p = City(1, () => PlayerPrefs.SetInt("Keys", 0));
+        Walk(p, 0.9f, 1.85f);
+        Assert.True(Play.Get<Text>("MsjKeyText").enabled);
+        Assert.False(Play.Get<Image>("Btn_OpenBox").enabled);
+        Walk(p, 1.8f, 2.75f);
+        Assert.True(Play.Get<Text>("MsjKeyText").enabled);
+        Assert.Contains("ignored", p.Run("click Btn_Office"));
+    }
+
+    [Fact]
+    public void TheOfficeTakesThePlayerUpForAKeyAndBringsHimDown()
+    {
+        Play p = City();
+        Walk(p, 0.9f, 0.85f, -1);
+        Assert.True(Play.Get<Image>("WithKey").enabled);
+        p.Run("click Btn_Office", "wait 0.1");
+        Assert.Equal(10, Play.Obj("Player").transform.position.y, 1);
+        Assert.Equal(9, Mc.cantKey);
+        p.Run("click Btn_Office");
+        Assert.Equal(0, Play.Obj("Player").transform.position.y, 1);
+        Assert.Equal(9, Mc.cantKey);
+    }
+
+    [Fact]
+    public void TheSlidingDoorOpensFromTheButtonInFrontOfIt()
+    {
+        Play p = City();
+        Assert.Contains("hidden", p.Run("click Btn_Open"));
+        p.Run("stick MoveStick 0 1", "wait 2", "stick MoveStick 0 0", "wait 0.1");
+        p.Run("click Btn_Open", "wait 2");
+        Assert.Equal(3, Play.Obj("DoorSlab").transform.position.x, 1);
+        Assert.False(Play.Get<Image>("Btn_Open").enabled);
+    }
+
+    [Fact]
+    public void TheEnergyPickupGivesADrinkAndGoes()
+    {
+        Play p = City();
+        Walk(p, 0.9f, 1.85f, -1);
+        Assert.True(Play.Obj("TxtEnergyDrink").activeSelf);
+        p.Run("wait 1.5");
+        Assert.Equal(1, Mc.cantItems[5]);
+        Assert.Null(Play.Obj("Energy"));
+        Assert.False(Play.Obj("TxtEnergyDrink").activeSelf);
+    }
+
+    [Fact]
+    public void ABagUnlocksItsCharacterAtTheNextSave()
+    {
+        Play p = City();
+        Walk(p, 0.9f, 2.65f, -1);
+        Assert.True(Play.Obj("PanelPlayerUnlocked").activeSelf);
+        Assert.Equal("BagRed", Play.Get<Image>("Btn_OpenBag").sprite.name);
+        p.Run("click Btn_OpenBag");
+        Assert.Equal(("Unlocked!", "Ninja"), (Play.Text("TxtPanelPlayerUnlocked"), Play.Text("TxtPlayersName")));
+        p.Run("click Btn_ClosePanelPlayerUnlocked");
+        Assert.False(Play.Obj("PanelPlayerUnlocked").activeSelf);
+        Walk(p, 1.8f, 2.65f, -1);
+        p.Run("click Btn_Save", "wait 0.1");
+        Assert.Equal("Marquesina", Play.Scene);
+        Assert.Equal(Color.white, Play.Get<SkinnedMeshRenderer>("NinjaSkin").material.color);
+        p.Run("click Btn_Play", "wait 2.1");
+        Assert.Null(Play.Obj("Bag0"));
+        Assert.NotNull(Play.Obj("Bag1"));
+    }
 }
