@@ -60,7 +60,7 @@ public class Host
         if (go == null) return $"no button {name} on the screen";
         Button b = go.GetComponent<Button>();
         Image img = go.GetComponent<Image>();
-        if (!b.enabled || img != null && !img.enabled) return $"{name} is hidden: the tap is ignored";
+        if (!b.enabled || img != null && !img.enabled || OffScreen(go.transform.parent)) return $"{name} is hidden: the tap is ignored";
         if (!b.interactable) return $"{name} is not interactable: the tap is ignored";
         b.onClick.Invoke();
         Engine.Frame();

@@ -255,4 +255,180 @@ public class CityTests
         Assert.Null(Play.Obj("Bag0"));
         Assert.NotNull(Play.Obj("Bag1"));
     }
+
+    [Fact]
+    public void FoodFromTheSideMenuHealsUpTo100AndEmptyFoodIsDisabled()
+    {
+        Play p = City();
+        Player.curHealth = 50;
+        p.Run("click Btn_MenuLateral", "wait 0.1");
+        Assert.True(Mc.lateralShow);
+        p.Run("click Btn_Banana");
+        Assert.Equal(62, Player.curHealth, 0);
+        Assert.Equal(2, Mc.cantItems[4]);
+        Assert.False(Mc.lateralShow);
+        Player.curHealth = 95;
+        p.Run("click Btn_MenuLateral", "click Btn_Burger");
+        Assert.Equal(100, Player.curHealth, 0);
+        Assert.Contains("not interactable", p.Run("click Btn_MenuLateral", "click Btn_Drink"));
+        Assert.Equal(new Color(0, 0, 0, 1), Play.Get<Image>("Btn_Drink").color);
+    }
+
+    [Fact]
+    public void TheDrinkMachineSellsADrinkFor200()
+    {
+        Play p = City();
+        Assert.False(Play.Obj("Btn_DrinkMachine").activeSelf);
+        Walk(p, 0.9f, 2.75f);
+        p.Run("click Btn_DrinkMachine");
+        Assert.False(Play.Get<Button>("Btn_BuyDrink").interactable);
+        Mc.cantCash = 250;
+        p.Run("click Btn_CloseDrink", "click Btn_DrinkMachine", "click Btn_BuyDrink", "wait 1");
+        Assert.Equal((50, 1), (Mc.cantCash, Mc.cantItems[5]));
+    }
+
+    [Fact]
+    public void TheAtmOpensAfterItsSoundAndItsVideoAdds500()
+    {
+        Play p = City();
+        p.Run("click Btn_Cash");
+        Assert.True(Mc.soundATM.isPlaying);
+        Assert.False(Play.Get<Animator>("PanelMoney").GetBool("Show"));
+        p.Run("wait 1.3");
+        Assert.True(Play.Get<Animator>("PanelMoney").GetBool("Show"));
+        p.Run("click Btn_VideoCash", "wait 2.2");
+        Assert.Equal("Great!!! \n You win 500 Blockycash", Play.Text("TextResult"));
+        p.Run("wait 1.5");
+        Assert.Equal(550, Mc.cantCash);
+        Assert.False(Play.Get<Animator>("PanelMoney").GetBool("Show"));
+        p.Run("click Btn_Menu", "click Btn_Sound", "click Btn_Menu", "click Btn_Cash", "wait 0.1");
+        Assert.True(Play.Get<Animator>("PanelMoney").GetBool("Show"));
+    }
+
+    [Fact]
+    public void TheCityShopSellsKeysAndItsVideoAdds500()
+    {
+        Play p = City();
+        Mc.cantCash = 200;
+        p.Run("click Btn_Menu", "click Btn_Shop", "click Btn_ShopBuy4");
+        Assert.Equal(("Keys X 5", "x 200"), (Play.Text("TittleShop"), Play.Text("TextConfirmBuy")));
+        p.Run("click Btn_ConfirmBuy");
+        Assert.Equal((15, 0), (Mc.cantKey, Mc.cantCash));
+        Assert.False(Play.Get<Button>("Btn_ShopBuy0").interactable);
+        p.Run("video skip", "click Btn_ShopBuy5", "click Btn_ConfirmBuy", "wait 2.5");
+        Assert.Equal(0, Mc.cantCash);
+        p.Run("click Btn_ShopBuy5", "click Btn_ConfirmBuy", "wait 2.5");
+        Assert.Equal(500, Mc.cantCash);
+        Assert.True(Play.Get<Button>("Btn_ShopBuy0").interactable);
+    }
+
+    [Fact]
+    public void SavingAtTheSafeHouseWritesProgressReportsTheBestAndUnlocksAchievements()
+    {
+        Play p = City();
+        Mc.cantCash = 321;
+        Mc.cantItems[5] = 2;
+        Mc.hunter = 6;
+        Mc.cubemonsCatched = 5;
+        Mc.listCubemonCatched.Add(3);
+        string said = p.Run("click Btn_Save", "wait 0.1");
+        Assert.Equal("Marquesina", Play.Scene);
+        Assert.Equal(("321", "2", "6", "1"), (p.Pref("Cash"), p.Pref("Item5"), p.Pref("TotalHunter"), p.Pref("CubemonUnlocked3")));
+        Assert.Contains("score 6 reported to YOUR_LEADERBOARD_HUNTER_CUP_ID", said);
+        Assert.Contains("unlocked: YOUR_ACHIEVEMENT_AMATEUR_ID", said);
+        Assert.DoesNotContain("YOUR_ACHIEVEMENT_PRO_ID", said);
+        Assert.Equal("Hunter\n6", Play.Text("HunterText"));
+        p.Run("click Btn_Play", "wait 2.1");
+        Assert.DoesNotContain("reported", p.Run("click Btn_Save", "wait 0.1"));
+    }
+
+    [Fact]
+    public void TheMapSwapsCamerasAndHidesTheHud()
+    {
+        Play p = City();
+        p.Run("click Btn_Gps");
+        Assert.True(Play.Get<Camera>("MapCamera").enabled);
+        Assert.False(Mc.mainCameraCity.enabled || Play.Obj("Health").activeSelf || Play.Obj("MoveStickHolder").activeSelf);
+        p.Run("stick MoveStick 0 1", "wait 0.5");
+        Assert.Equal(0, Play.Obj("Player").transform.position.z, 1);
+        p.Run("stick MoveStick 0 0", "click Btn_Gps");
+        Assert.True(Mc.mainCameraCity.enabled && Play.Obj("Health").activeSelf);
+    }
+
+    [Fact]
+    public void TheCreaturesDataScenePausesTheMusicAndClosingResumesIt()
+    {
+        Play p = City(1, () => PlayerPrefs.SetInt("CubemonUnlocked0", 1));
+        p.Run("click Btn_Menu", "click Btn_Inventory");
+        Assert.Equal((" X 10", " X 10"), (Play.Text("TxtStandard"), Play.Text("TxtKeys")));
+        p.Run("click Btn_CloseInventory", "click Btn_Cubemons", "click Cubeling");
+        Assert.False(Play.Obj("SceneCity").activeSelf);
+        Assert.Equal("Cubeling", Play.Text("TitleCubemonData"));
+        Assert.False(Mc.audioSource.isPlaying);
+        p.Run("click Btn_ImgCubemonData");
+        Assert.True(Play.Get<Animator>("Cubeling(Clone)").GetBool("Cast Spell"));
+        p.Run("click Btn_CloseCubemonData");
+        Assert.True(Play.Obj("SceneCity").activeSelf);
+        Assert.True(Mc.audioSource.isPlaying);
+    }
+
+    [Fact]
+    public void TheMenuPanelShowsTheBannerAndBackLeadsToTheDeathPanel()
+    {
+        Play p = City();
+        Assert.Contains("banner shown", p.Run("click Btn_Menu"));
+        Assert.True(Play.Get<Animator>("PanelMenu").GetBool("MenuOn"));
+        p.Run("click Btn_Back");
+        Assert.True(Play.Obj("PanelExit").activeSelf);
+        Assert.Contains("banner hidden", p.Run("click Btn_ExitNo"));
+        Assert.False(Play.Obj("PanelExit").activeSelf);
+        p.Run("click Btn_Menu", "click Btn_Back", "click Btn_ExitYes", "wait 1.1");
+        Assert.True(Play.Obj("PanelDead").activeSelf);
+    }
+
+    [Fact]
+    public void MusicAndSoundButtonsSwitch()
+    {
+        Play p = City();
+        p.Run("click Btn_Menu", "click Btn_Music", "click Btn_Sound");
+        Assert.False(Mc.audioSource.isPlaying);
+        Assert.Equal(("MusicOff", "SoundOff"), (Play.Get<Image>("Btn_Music").sprite.name, Play.Get<Image>("Btn_Sound").sprite.name));
+        p.Run("click Btn_Music");
+        Assert.True(Mc.audioSource.isPlaying);
+    }
+
+    [Fact]
+    public void EscapeOnTheCityCameraPromptsToRateOrExit()
+    {
+        Play p = City(3);
+        p.Run("key escape");
+        Assert.True(Play.Obj("PanelRate").activeSelf ^ Play.Obj("PanelQuit").activeSelf);
+        p.Run("click Btn_RateNo", "click Btn_QuitNo");
+        Assert.False(Play.Obj("PanelQuit").activeSelf);
+        Assert.True(Mc.mainCameraCity.enabled);
+        PlayerPrefs.SetString("Rated", "Yes");
+        p = City(3, null, p.data);
+        p.Run("key escape");
+        Assert.True(Play.Obj("PanelQuit").activeSelf);
+        Assert.Contains("Quit", p.Run("click Btn_QuitYes"));
+    }
+
+    [Fact]
+    public void TheCameraHidesAMeshInItsWayEffectsGoAndTheZoomCameraLooksAtTheBox()
+    {
+        Play p = City(1);
+        p.Run("wait 0.1");
+        Assert.False(Play.Get<MeshRenderer>("Lamp").enabled);
+        Assert.NotNull(Play.Obj("SpawnEffect(Clone)"));
+        p.Run("stick MoveStick 0 1", "wait 0.5");
+        Assert.True(Play.Get<MeshRenderer>("Lamp").enabled);
+        p.Run("wait 4");
+        Assert.Null(Play.Obj("SpawnEffect(Clone)"));
+        p = City(1);
+        Walk(p, 0.9f, 1.85f);
+        p.Run("click Btn_OpenBox", "wait 0.1");
+        Assert.Equal(new Vector3(20, 0, 0), Player.target);
+        Vector3 look = Play.Obj("ZoomCamera").transform.forward, toBox = (Player.target - Play.Obj("ZoomCamera").transform.position).normalized;
+        Assert.True((look - toBox).magnitude < 0.01f);
+    }
 }
