@@ -12,6 +12,8 @@ public static class Build
         GameObject go = new GameObject(name);
         if (tag != null) go.tag = tag;
         if (parent != null) go.transform.SetParent(parent);
+        go.transform.localScale = Vector3.one;
+        go.transform.localRotation = Quaternion.identity;
         go.transform.localPosition = new Vector3(x, y, z);
         return go;
     }

@@ -408,7 +408,7 @@ public static partial class Scenes
         catcher.Button_MenuLateral = catcher.btn_ChosseCubeball;
         catcher.Button_Shop = Btn("Btn_ShopCatch", ui, 1220, 360, () => catcher.ButtonShop(true), "Shop").gameObject;
         catcher.Btn_Shop = catcher.Button_Shop.GetComponent<Button>();
-        catcher.Button_Close = Btn("Btn_Back", ui, 60, 680, catcher.Back, "Back").gameObject;
+        catcher.Button_Close = Btn("Btn_BackToCity", ui, 60, 680, catcher.Back, "Back").gameObject;
 
         GameObject shop = Panel("PanelShopCatch", ui, "PanelShopCatch");
         int[] prices = { 50, 80, 120, 150, 0 };
