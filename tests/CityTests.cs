@@ -431,4 +431,18 @@ public class CityTests
         Vector3 look = Play.Obj("ZoomCamera").transform.forward, toBox = (Player.target - Play.Obj("ZoomCamera").transform.position).normalized;
         Assert.True((look - toBox).magnitude < 0.01f);
     }
+
+    [Fact]
+    public void TheDifficultyBandsSlowTheCreaturesAndLowerTheCap()
+    {
+        Play p = City();
+        float Field(string name) => (float)typeof(ManagerCity).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Mc);
+        int cap() => (int)typeof(ManagerCity).GetField("maxCubemons", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Mc);
+        foreach (var (time, t1, t2, max) in new[] { (100f, 5f, 30f, 5), (700f, 20f, 60f, 5), (1300f, 30f, 90f, 5), (2500f, 50f, 120f, 5), (4900f, 50f, 120f, 4) })
+        {
+            Mc.totalTimeGame = time;
+            p.Run("wait 0.1");
+            Assert.Equal((t1, t2, max), (Field("t1"), Field("t2"), cap()));
+        }
+    }
 }
