@@ -147,4 +147,42 @@ public static class Build
         }
         return creatures;
     }
+
+    /// <summary>A shop panel: one offer button a price (ButtonBuy.valor), wired to shopBuy(i), and its close button.</summary>
+    public static GameObject[] Shop(Transform panel, int[] prices, Action<int> shopBuy, UnityAction close)
+    {
+        GameObject[] offers = new GameObject[prices.Length];
+        for (int i = 0; i < prices.Length; i++)
+        {
+            int offer = i;
+            Button b = Btn("Btn_ShopBuy" + i, panel, 400 + i * 90, 400, () => shopBuy(offer));
+            b.gameObject.Add<ButtonBuy>().valor = prices[i];
+            offers[i] = b.gameObject;
+        }
+        Btn("Btn_CloseShop", panel, 900, 600, close, "Close");
+        return offers;
+    }
+
+    /// <summary>The buy panel's title, image, description, price image and text, with its confirm and close buttons.</summary>
+    public static (Text title, Image image, Text description, Image priceImage, Text price, Button confirm) BuyPanel(Transform buy, UnityAction confirm, UnityAction close)
+    {
+        Btn("Btn_CloseShopBuy", buy, 900, 560, close, "Close");
+        return (Txt("TittleShop", buy, 640, 560), Img("ShopImage", buy, 640, 460), Txt("DescriptionShop", buy, 640, 360),
+            Img("ImageConfirmBuy", buy, 600, 260), Txt("TextConfirmBuy", buy, 680, 260), Btn("Btn_ConfirmBuy", buy, 640, 160, confirm, "Buy"));
+    }
+
+    /// <summary>The inventory: balls by kind, keys and cash, each with its empty image, and the close button.</summary>
+    public static (Image[] empty, Text[] counts) Inventory(Transform panel, UnityAction close)
+    {
+        string[] slots = { "Standard", "Energy", "Power", "Full", "Keys", "Cash" };
+        Image[] empty = new Image[slots.Length];
+        Text[] counts = new Text[slots.Length];
+        for (int i = 0; i < slots.Length; i++)
+        {
+            empty[i] = Img("Empty" + slots[i], panel, 400 + i * 90, 400, "Empty");
+            counts[i] = Txt("Txt" + slots[i], panel, 400 + i * 90, 340);
+        }
+        Btn("Btn_CloseInventory", panel, 900, 600, close, "Close");
+        return (empty, counts);
+    }
 }

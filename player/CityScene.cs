@@ -267,38 +267,14 @@ public static partial class Scenes
         Btn("Btn_Back", menu.transform, 640, 220, mc.ButtonBack, "Back");
 
         GameObject shop = Panel("PanelShopCity", hud, "PanelShopCity");
-        int[] prices = { 50, 80, 120, 150, 200, 0 };
-        mc.btn_ShopBuy = new GameObject[prices.Length];
-        for (int i = 0; i < prices.Length; i++)
-        {
-            int offer = i;
-            Button b = Btn("Btn_ShopBuy" + i, shop.transform, 400 + i * 90, 400, () => mc.ShopBuy(offer));
-            b.gameObject.Add<ButtonBuy>().valor = prices[i];
-            mc.btn_ShopBuy[i] = b.gameObject;
-        }
+        mc.btn_ShopBuy = Shop(shop.transform, new[] { 50, 80, 120, 150, 200, 0 }, mc.ShopBuy, () => mc.ButtonShop(false));
         Txt("TextCashShop", shop.transform, 1000, 600, "", "TextCashShop");
-        Btn("Btn_CloseShop", shop.transform, 900, 600, () => mc.ButtonShop(false), "Close");
         mc.btn_ShopImage = Sprites("OfferStandard", "OfferEnergy", "OfferPower", "OfferFull", "OfferKeys", "Cash", "OfferVideo");
         mc.sprite_videoShop = Sprite("Video");
-        Transform buy = Panel("PanelBuyCity", hud, "PanelBuyCity").transform;
-        mc.tittleShop = Txt("TittleShop", buy, 640, 560);
-        mc.shopImage = Img("ShopImage", buy, 640, 460);
-        mc.descriptionShop = Txt("DescriptionShop", buy, 640, 360);
-        mc.image_ConfirmBuy = Img("ImageConfirmBuy", buy, 600, 260);
-        mc.text_confirmBuy = Txt("TextConfirmBuy", buy, 680, 260);
-        mc.Btn_ConfirmBuy = Btn("Btn_ConfirmBuy", buy, 640, 160, mc.ConfirmBuy, "Buy");
-        Btn("Btn_CloseShopBuy", buy, 900, 560, mc.CloseShopBuy, "Close");
-
+        (mc.tittleShop, mc.shopImage, mc.descriptionShop, mc.image_ConfirmBuy, mc.text_confirmBuy, mc.Btn_ConfirmBuy) =
+            BuyPanel(Panel("PanelBuyCity", hud, "PanelBuyCity").transform, mc.ConfirmBuy, mc.CloseShopBuy);
         GameObject inventory = Panel("PanelInventoryCity", hud, "PanelInventoryCity");
-        string[] slots = { "Standard", "Energy", "Power", "Full", "Keys", "Cash" };
-        mc.img_Inventory = new Image[slots.Length];
-        mc.text_Inventory = new Text[slots.Length];
-        for (int i = 0; i < slots.Length; i++)
-        {
-            mc.img_Inventory[i] = Img("Empty" + slots[i], inventory.transform, 400 + i * 90, 400, "Empty");
-            mc.text_Inventory[i] = Txt("Txt" + slots[i], inventory.transform, 400 + i * 90, 340);
-        }
-        Btn("Btn_CloseInventory", inventory.transform, 900, 600, () => mc.ButtonInventory(false), "Close");
+        (mc.img_Inventory, mc.text_Inventory) = Inventory(inventory.transform, () => mc.ButtonInventory(false));
         GameObject collection = Panel("PanelCubemons", hud, "PanelCubemons");
         mc.Btn_cubemon = new Button[mc.cubemons.Length];
         for (int i = 0; i < mc.cubemons.Length; i++)
@@ -411,26 +387,11 @@ public static partial class Scenes
         catcher.Button_Close = Btn("Btn_BackToCity", ui, 60, 680, catcher.Back, "Back").gameObject;
 
         GameObject shop = Panel("PanelShopCatch", ui, "PanelShopCatch");
-        int[] prices = { 50, 80, 120, 150, 0 };
-        catcher.btn_ShopBuy = new GameObject[prices.Length];
-        for (int i = 0; i < prices.Length; i++)
-        {
-            int offer = i;
-            Button b = Btn("Btn_ShopBuy" + i, shop.transform, 400 + i * 90, 400, () => catcher.ShopBuy(offer));
-            b.gameObject.Add<ButtonBuy>().valor = prices[i];
-            catcher.btn_ShopBuy[i] = b.gameObject;
-        }
-        Btn("Btn_CloseShop", shop.transform, 900, 600, () => catcher.ButtonShop(false), "Close");
+        catcher.btn_ShopBuy = Shop(shop.transform, new[] { 50, 80, 120, 150, 0 }, catcher.ShopBuy, () => catcher.ButtonShop(false));
         catcher.btn_ShopImage = Sprites("OfferStandard", "OfferEnergy", "OfferPower", "OfferFull", "Cash");
         catcher.sprite_videoShop = Sprite("Video");
-        Transform buy = Panel("PanelBuyCatch", ui, "PanelBuyCatch").transform;
-        catcher.tittleShop = Txt("TittleShop", buy, 640, 560);
-        catcher.shopImage = Img("ShopImage", buy, 640, 460);
-        catcher.descriptionShop = Txt("DescriptionShop", buy, 640, 360);
-        catcher.image_ConfirmBuy = Img("ImageConfirmBuy", buy, 600, 260);
-        catcher.text_confirmBuy = Txt("TextConfirmBuy", buy, 680, 260);
-        catcher.Btn_ConfirmBuy = Btn("Btn_ConfirmBuy", buy, 640, 160, catcher.ConfirmBuy, "Buy");
-        Btn("Btn_CloseShopBuy", buy, 900, 560, catcher.CloseShopBuy, "Close");
+        (catcher.tittleShop, catcher.shopImage, catcher.descriptionShop, catcher.image_ConfirmBuy, catcher.text_confirmBuy, catcher.Btn_ConfirmBuy) =
+            BuyPanel(Panel("PanelBuyCatch", ui, "PanelBuyCatch").transform, catcher.ConfirmBuy, catcher.CloseShopBuy);
         catcher.panelVideo = Panel("PanelVideoCatch", ui, null, false);
         catcher.textResult = Txt("TextResultCatch", catcher.panelVideo.transform, 640, 360);
 

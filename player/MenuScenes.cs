@@ -69,40 +69,17 @@ public static partial class Scenes
 
         // The shop: five offers whose prices match ShopBuy and ConfirmBuy, and the video last.
         test.panelShop = Panel("PanelShop", canvas);
-        int[] prices = { 50, 80, 120, 150, 200, 0 };
-        test.btn_ShopBuy = new GameObject[prices.Length];
-        for (int i = 0; i < prices.Length; i++)
-        {
-            int offer = i;
-            Button b = Btn("Btn_ShopBuy" + i, test.panelShop.transform, 400 + i * 90, 400, () => test.ShopBuy(offer));
-            b.gameObject.Add<ButtonBuy>().valor = prices[i];
-            test.btn_ShopBuy[i] = b.gameObject;
-        }
-        Btn("Btn_CloseShop", test.panelShop.transform, 900, 600, () => test.ButtonShop(false), "Close");
+        test.btn_ShopBuy = Shop(test.panelShop.transform, new[] { 50, 80, 120, 150, 200, 0 }, test.ShopBuy, () => test.ButtonShop(false));
         test.btn_ShopImage = Sprites("OfferStandard", "OfferEnergy", "OfferPower", "OfferFull", "OfferKeys", "Cash", "OfferVideo");
         test.sprite_videoShop = Sprite("Video");
         test.shopBuy = Panel("PanelShopBuy", canvas);
-        Transform buy = test.shopBuy.transform;
-        test.tittleShop = Txt("TittleShop", buy, 640, 560);
-        test.shopImage = Img("ShopImage", buy, 640, 460);
-        test.descriptionShop = Txt("DescriptionShop", buy, 640, 360);
-        test.image_ConfirmBuy = Img("ImageConfirmBuy", buy, 600, 260);
-        test.text_confirmBuy = Txt("TextConfirmBuy", buy, 680, 260);
-        test.image_NoMoney = Img("ImageNoMoney", buy, 640, 200);
-        test.Btn_ConfirmBuy = Btn("Btn_ConfirmBuy", buy, 640, 160, test.ConfirmBuy, "Buy");
-        Btn("Btn_CloseShopBuy", buy, 900, 560, test.CloseShopBuy, "Close");
+        (test.tittleShop, test.shopImage, test.descriptionShop, test.image_ConfirmBuy, test.text_confirmBuy, test.Btn_ConfirmBuy) =
+            BuyPanel(test.shopBuy.transform, test.ConfirmBuy, test.CloseShopBuy);
+        test.image_NoMoney = Img("ImageNoMoney", test.shopBuy.transform, 640, 200);
 
         // The inventory: balls by kind, keys and cash, each with its empty image.
         test.panelInventory = Panel("PanelInventory", canvas);
-        string[] slots = { "Standard", "Energy", "Power", "Full", "Keys", "Cash" };
-        test.img_Inventory = new Image[slots.Length];
-        test.text_Inventory = new Text[slots.Length];
-        for (int i = 0; i < slots.Length; i++)
-        {
-            test.img_Inventory[i] = Img("Empty" + slots[i], test.panelInventory.transform, 400 + i * 90, 400, "Empty");
-            test.text_Inventory[i] = Txt("Txt" + slots[i], test.panelInventory.transform, 400 + i * 90, 340);
-        }
-        Btn("Btn_CloseInventory", test.panelInventory.transform, 900, 600, () => test.ButtonInventory(false), "Close");
+        (test.img_Inventory, test.text_Inventory) = Inventory(test.panelInventory.transform, () => test.ButtonInventory(false));
 
         // The collection: one button a creature, named after it, and the creature's data panel.
         test.cubemons = Creatures();

@@ -159,7 +159,6 @@ namespace UnityEngine
         internal Action update, lateUpdate, fixedUpdate;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
 
         internal override void OnCloned()
         {
