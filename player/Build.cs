@@ -185,4 +185,14 @@ public static class Build
         Btn("Btn_CloseInventory", panel, 900, 600, close, "Close");
         return (empty, counts);
     }
+
+    /// <summary>A prompt panel named Panel+name, its question, and the buttons Btn_+name+Yes and Btn_+name+No.</summary>
+    public static GameObject Prompt(string name, Transform parent, string question, UnityAction yes, UnityAction no)
+    {
+        GameObject panel = Panel("Panel" + name, parent, null, false);
+        Txt("Txt" + name, panel.transform, 640, 450, question);
+        Btn("Btn_" + name + "Yes", panel.transform, 540, 300, yes, "Yes");
+        Btn("Btn_" + name + "No", panel.transform, 740, 300, no, "No");
+        return panel;
+    }
 }

@@ -107,14 +107,8 @@ public static partial class Scenes
         test.spriteTips = Sprites("TipBalls", "TipKeys", "TipHealth");
         test.textTips = new[] { "Better balls catch more often", "Keys open boxes and offices", "Eat to get your health back" };
 
-        test.panelExit = Panel("PanelExit", canvas, null, false);
-        Txt("TxtExit", test.panelExit.transform, 640, 450, "Do you want to exit?");
-        Btn("Btn_ExitYes", test.panelExit.transform, 540, 300, () => test.Exit(true), "Yes");
-        Btn("Btn_ExitNo", test.panelExit.transform, 740, 300, () => test.Exit(false), "No");
-        test.panelRate = Panel("PanelRate", canvas, null, false);
-        Txt("TxtRate", test.panelRate.transform, 640, 450, "Do you like the game? Rate it!");
-        Btn("Btn_RateYes", test.panelRate.transform, 540, 300, () => test.Rate(true), "Yes");
-        Btn("Btn_RateNo", test.panelRate.transform, 740, 300, () => test.Rate(false), "No");
+        test.panelExit = Prompt("Exit", canvas, "Do you want to exit?", () => test.Exit(true), () => test.Exit(false));
+        test.panelRate = Prompt("Rate", canvas, "Do you like the game? Rate it!", () => test.Rate(true), () => test.Rate(false));
         test.panelVideo = Panel("PanelVideo", canvas, null, false);
         test.textResult = Txt("TextResult", test.panelVideo.transform, 640, 360);
 
