@@ -122,7 +122,10 @@ public class CityTests
     {
         Play p = City();
         Vector3 before = Play.Obj("CityCamera").transform.position;
-        p.Run("stick CameraStick 1 0", "wait 0.5", "stick CameraStick 0 0");
+        p.Run("stick CameraStick 3 0", "wait 0.5");
+        Assert.Equal((1f, 0f), (Play.Get<Joystick>("CameraStick").horizontal, Play.Get<Joystick>("CameraStick").vertical));
+        p.Run("stick CameraStick 0 0");
+        Assert.Equal(0, Play.Get<Joystick>("CameraStick").horizontal);
         Assert.True(Play.Get<CamaraOrbital>("CityCamera").currentX < -50);
         Assert.NotEqual(before, Play.Obj("CityCamera").transform.position);
         Assert.Equal(5, (Play.Obj("CityCamera").transform.position - Play.Obj("Player").transform.position).magnitude, 1);
