@@ -186,6 +186,19 @@ public static class Build
         return (empty, counts);
     }
 
+    /// <summary>The collection: one button a creature, named after it and wired to open(i), and the close button.</summary>
+    public static Button[] Collection(Transform panel, GameObject[] creatures, Action<int> open, UnityAction close)
+    {
+        Button[] buttons = new Button[creatures.Length];
+        for (int i = 0; i < creatures.Length; i++)
+        {
+            int select = i;
+            buttons[i] = Btn(creatures[i].name, panel, 400 + i * 120, 400, () => open(select));
+        }
+        Btn("Btn_CloseCubemons", panel, 900, 600, close, "Close");
+        return buttons;
+    }
+
     /// <summary>A prompt panel named Panel+name, its question, and the buttons Btn_+name+Yes and Btn_+name+No.</summary>
     public static GameObject Prompt(string name, Transform parent, string question, UnityAction yes, UnityAction no)
     {

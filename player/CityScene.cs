@@ -275,14 +275,7 @@ public static partial class Scenes
             BuyPanel(Panel("PanelBuyCity", hud, "PanelBuyCity").transform, mc.ConfirmBuy, mc.CloseShopBuy);
         GameObject inventory = Panel("PanelInventoryCity", hud, "PanelInventoryCity");
         (mc.img_Inventory, mc.text_Inventory) = Inventory(inventory.transform, () => mc.ButtonInventory(false));
-        GameObject collection = Panel("PanelCubemons", hud, "PanelCubemons");
-        mc.Btn_cubemon = new Button[mc.cubemons.Length];
-        for (int i = 0; i < mc.cubemons.Length; i++)
-        {
-            int select = i;
-            mc.Btn_cubemon[i] = Btn(mc.cubemons[i].name, collection.transform, 400 + i * 120, 400, () => mc.CubemonData(select));
-        }
-        Btn("Btn_CloseCubemons", collection.transform, 900, 600, () => mc.ButtonCubemons(false), "Close");
+        mc.Btn_cubemon = Collection(Panel("PanelCubemons", hud, "PanelCubemons").transform, mc.cubemons, mc.CubemonData, () => mc.ButtonCubemons(false));
 
         GameObject money = Panel("PanelMoney", hud, "PanelMoney");
         Btn("Btn_VideoCash", money.transform, 640, 360, mc.VideoForCash, "Watch a video: 500");

@@ -83,14 +83,7 @@ public static partial class Scenes
 
         // The collection: one button a creature, named after it, and the creature's data panel.
         test.cubemons = Creatures();
-        GameObject panelCubemons = Panel("PanelCubemons", canvas, "PanelCubemons");
-        test.Btn_cubemon = new Button[test.cubemons.Length];
-        for (int i = 0; i < test.cubemons.Length; i++)
-        {
-            int select = i;
-            test.Btn_cubemon[i] = Btn(test.cubemons[i].name, panelCubemons.transform, 400 + i * 120, 400, () => test.CubemonData(select));
-        }
-        Btn("Btn_CloseCubemons", panelCubemons.transform, 900, 600, () => test.ButtonCubemons(false), "Close");
+        test.Btn_cubemon = Collection(Panel("PanelCubemons", canvas, "PanelCubemons").transform, test.cubemons, test.CubemonData, () => test.ButtonCubemons(false));
         test.panelCubemonData = Panel("PanelCubemonData", canvas, null, false);
         Txt("TittleCubemonData", test.panelCubemonData.transform, 640, 650);
         test.datos = Txt("Datos", test.panelCubemonData.transform, 300, 400);

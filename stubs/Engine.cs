@@ -32,7 +32,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float fixedDeltaTime => 0.02f;
         public static float deltaTime => Engine.inFixed ? fixedDeltaTime : frameTime;
-        public static int frameCount => Engine.frame;
     }
 
     public static class Engine
@@ -257,7 +256,7 @@ namespace UnityEngine
         static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             GameObject copy = new GameObject(source.name.EndsWith("(Clone)") || parent != null ? source.name : source.name + "(Clone)")
-            { tag = source.tag, layer = source.layer, activeSelfValue = source.activeSelfValue };
+            { tag = source.tag, activeSelfValue = source.activeSelfValue };
             map[source] = copy;
             map[source.transform] = copy.transform;
             if (parent != null) { copy.transform.parentValue = parent; parent.children.Add(copy.transform); }

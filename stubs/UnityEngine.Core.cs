@@ -51,7 +51,6 @@ namespace UnityEngine
         internal bool activeSelfValue = true, persistent, isPrefab;
         public Transform transform { get; internal set; }
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject(string name, params Type[] types)
         {
