@@ -131,7 +131,6 @@ public static partial class Scenes
 
     static void Inicio()
     {
-        AdsObject();
         Obj("LoaderCamera", null, 0, 0, -10).Add<Camera>();
         Inicio loader = Obj("Inicio").Add<Inicio>();
         Btn("Btn_Start", Obj("Canvas").transform, 640, 360, loader.Button, "Start");

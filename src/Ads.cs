@@ -30,6 +30,7 @@ public class Ads : MonoBehaviour
 
         instance = this;
         DontDestroyOnLoad(gameObject);
+        totalHunter = PlayerPrefs.GetInt("TotalHunter");
 
         bannerView = new BannerView(bannerId, AdSize.Banner, AdPosition.Bottom);
         bannerView.LoadAd(new AdRequest.Builder().Build());

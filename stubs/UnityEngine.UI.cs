@@ -12,7 +12,9 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void Invoke()
         {
-            foreach (UnityAction a in listeners.ToArray()) Engine.Guard(() => a());
+            // A listener whose target is a destroyed object is not called.
+            foreach (UnityAction a in listeners.ToArray())
+                if (!(a.Target is UnityEngine.Object o) || o != null) Engine.Guard(() => a());
         }
     }
 }

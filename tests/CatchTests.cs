@@ -141,6 +141,9 @@ public class CatchTests
         Assert.Equal(new Vector3(8, 0, 8), Play.Obj("Cubeling(Clone)").transform.position);
         Assert.Null(Ball);
         Assert.False(((WebCamTexture)Play.Get<MeshRenderer>("Background").material.mainTexture).isPlaying);
+        p.Run("click Btn_Catch", "wait 0.1", "key space", "wait 0.5");
+        Assert.Single(Play.Obj("CreaturePlace").GetComponentsInChildren<Pixelmon>());
+        Assert.Equal(9, Mc.cantPokeball[0]);
     }
 
     [Fact]

@@ -25,7 +25,10 @@ public class CityTests
     [Fact]
     public void TheCityStartsFromTheSavedProgress()
     {
-        Play p = City(1, () => { PlayerPrefs.SetInt("skin", 1); PlayerPrefs.SetInt("CubemonUnlocked2", 1); PlayerPrefs.SetInt("TotalHunter", 4); PlayerPrefs.SetInt("Music", 0); });
+        string data = new Play().data;
+        PlayerPrefs.SetInt("skin", 1); PlayerPrefs.SetInt("CubemonUnlocked2", 1); PlayerPrefs.SetInt("TotalHunter", 4); PlayerPrefs.SetInt("Music", 0);
+        Play p = new Play("City", 1, data);
+        p.Run("wait 0.1");
         Assert.Equal(("X 10", "$50", "Hunter\n4", "Catched\n1/4"), (Play.Text("TextKey"), Play.Text("TextCash"), Play.Text("HunterText"), Play.Text("CatchedText")));
         Assert.Equal(new[] { 10, 1, 1, 1 }, Mc.cantPokeball);
         Assert.Equal(new[] { 3, 3, 3, 3, 3, 0 }, Mc.cantItems);
