@@ -62,7 +62,8 @@ public static partial class Scenes
         for (int i = 0; i < gifts.Length; i++)
         {
             GameObject g = Obj(giftNames[i], null, 0, 0, 0, gifts[i]);
-            g.Sphere(2.5f);
+            // From 1 above a dumpster, as far as the dumpster's own trigger (3) reaches.
+            g.Sphere(3.2f);
             g.Add<Gift>().regItem = i < 3 ? 0 : i - 3;
             Obj(giftNames[i] + "Model", g.transform).Add<MeshRenderer>();
             mc.items[i] = Prefab(g);
@@ -225,8 +226,10 @@ public static partial class Scenes
         Btn("Btn_Cash", hud, 1220, 440, () => mc.WithdrawCash(true), "ATM", "Btn_Cash");
         mc.btn_Save = Btn("Btn_Save", hud, 640, 600, mc.SaveData, "Save").gameObject;
         Btn("Btn_Open", hud, 640, 280, null, "Open", "btn_Open");
-        Btn("Btn_OpenBox", hud, 640, 280, null, "Open", "Btn_OpenBox");
-        Img("WithKeyBox", hud, 700, 280, "Key", "WithKeyBox");
+        // Hidden until a Box shows them to a player with a key standing at it.
+        Button openBox = Btn("Btn_OpenBox", hud, 640, 280, null, "Open", "Btn_OpenBox");
+        openBox.interactable = openBox.enabled = openBox.GetComponent<Image>().enabled = openBox.GetComponentInChildren<Text>().enabled = false;
+        Img("WithKeyBox", hud, 700, 280, "Key", "WithKeyBox").enabled = false;
         Btn("Btn_CheckDumpster", hud, 640, 280, null, "Check", "Btn_CheckDumpster");
         Btn("Btn_Office", hud, 640, 280, null, "Enter", "Btn_Office");
         Img("WithKey", hud, 700, 280, "Key", "WithKey");
@@ -355,7 +358,7 @@ public static partial class Scenes
         catcher.infoCashText = Txt("InfoCashCatch", ui, 1220, 680);
         catcher.textBuyCubeballs = Txt("TxtCatchScene", ui, 640, 500, "", "TxtCatchScene").gameObject;
         catcher.txt_CubemonEscape = Txt("TxtDontCatch", ui, 640, 560, "", "TxtDontCatch").gameObject;
-        catcher.panelDontTouch = Ui("PanelDontTouch", ui, 640, 360, "DontTouch");
+        catcher.panelDontTouch = Img("PanelDontTouch", ui, 640, 360, null, "DontTouch").gameObject;
         GameObject side = Panel("MenuLateralCatch", ui, "MenuLateralCatch");
         string[] balls = { "Standard", "Energy", "Power", "Full" };
         catcher.Btn_MenuLateral = new Button[4];

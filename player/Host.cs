@@ -62,6 +62,7 @@ public class Host
         Image img = go.GetComponent<Image>();
         if (!b.enabled || img != null && !img.enabled || OffScreen(go.transform.parent)) return $"{name} is hidden: the tap is ignored";
         if (!b.interactable) return $"{name} is not interactable: the tap is ignored";
+        if (GameObject.FindGameObjectWithTag("DontTouch") != null) return $"PanelDontTouch is over the buttons: the tap on {name} is ignored";
         b.onClick.Invoke();
         Engine.Frame();
         return "";

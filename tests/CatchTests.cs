@@ -52,7 +52,8 @@ public class CatchTests
         Assert.Equal(10, Mc.cantPokeball[0]);
         p.Run("swipe 640 100 640 250 0.3", "wait 1");
         Assert.Equal(10, Mc.cantPokeball[0]);
-        p.Run("swipe 640 100 1240 400 0.3", "wait 2");
+        Assert.Contains("ignored", p.Run("swipe 640 100 1240 400 0.3", "wait 0.2", "click Btn_BackToCity"));
+        p.Run("wait 1.8");
         Assert.Equal(9, Mc.cantPokeball[0]);
         Assert.Equal(new Vector3(0, -0.5f, 1), Ball.transform.position);
         Mc.cantPokeball[0] = 1;

@@ -158,7 +158,8 @@ public class CityTests
     public void DumpstersGiveTheirItemAfterTheSearchOrSayTheyAreEmpty()
     {
         Play p = City(2);
-        Walk(p, 0.9f, 0.85f);
+        Walk(p, 0.9f, 0.7f);
+        Assert.False(Play.Get<Image>("Btn_OpenBox").enabled || Play.Get<Image>("WithKeyBox").enabled);
         p.Run("click Btn_CheckDumpster");
         Assert.Equal("Garbage", Mc.audioItem.clip.name);
         Assert.Contains("hidden", p.Run("click Btn_CheckDumpster"));
