@@ -73,7 +73,7 @@ public static partial class Scenes
         {
             GameObject box = Obj(b == 0 ? "WoodBox" : "MetalBox");
             box.Box(5, 4, 5, true);
-            box.Add<Animation>().clip = "BoxOpen";
+            box.Add<Animation>();
             Box script = box.Add<Box>();
             script.points = new Transform[3];
             for (int p = 0; p < 3; p++) script.points[p] = Obj("GiftPoint" + p, box.transform, p - 1, 0.5f, 0).transform;
@@ -116,7 +116,7 @@ public static partial class Scenes
         Obj("PointBox0", world, 20, 0, 0, "PointBox");
         Obj("PointBox1", world, 20, 0, -30, "PointBox");
         GameObject container = Obj("Container");
-        container.Add<Animation>().clip = "ContainerOpen";
+        container.Add<Animation>();
         container = Prefab(container);
         for (int i = 0; i < 2; i++)
         {

@@ -23,7 +23,6 @@ namespace UnityEngine
         internal float resumeAt;
         internal int resumeFrame;
         internal bool endOfFrame, done;
-        internal object waitingOn;
     }
 
     public static class Time
@@ -195,7 +194,6 @@ namespace UnityEngine
         static void Step(Coroutine c)
         {
             c.endOfFrame = false;
-            c.waitingOn = null;
             bool more = false;
             Guard(() => more = c.routine.MoveNext());
             if (!more) { c.done = true; coroutines.Remove(c); return; }
@@ -204,7 +202,6 @@ namespace UnityEngine
             c.resumeAt = 0;
             if (y is WaitForSeconds w) { c.resumeAt = Time.time + w.seconds; c.resumeFrame = frame; }
             else if (y is WaitForEndOfFrame) { c.endOfFrame = true; c.resumeFrame = frame; }
-            else if (y is Coroutine || y is AsyncOperation) c.waitingOn = y;
         }
 
         static void ResumeCoroutines(bool endOfFrame)
@@ -214,8 +211,6 @@ namespace UnityEngine
                 if (c.done) continue;
                 if (c.owner == null || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); continue; }
                 if (c.endOfFrame != endOfFrame || frame < c.resumeFrame || Time.time + 1e-5f < c.resumeAt) continue;
-                if (c.waitingOn is Coroutine inner && !inner.done) continue;
-                if (c.waitingOn is AsyncOperation op && !op.isDone) continue;
                 Step(c);
             }
         }

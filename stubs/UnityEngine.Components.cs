@@ -60,12 +60,8 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public string clip = "";
-        internal string playing;
-        internal float playedAt;
-        public void Play() => Play(clip);
-        public void Play(string name) { playing = name; playedAt = Time.time; }
-        public bool isPlaying => playing != null && Time.time - playedAt < 1;
+        public void Play() { }
+        public void Play(string name) { }
     }
 
     public class AudioClip : Object

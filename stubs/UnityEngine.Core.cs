@@ -36,11 +36,6 @@ namespace UnityEngine
             GameObject copy = Engine.Clone(source, position, rotation);
             return original is GameObject ? (T)(Object)copy : (T)(Object)copy.GetComponent(original.GetType());
         }
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            return Instantiate(original, source.transform.position, source.transform.rotation);
-        }
     }
 
     public class SerializeField : Attribute { }

@@ -142,26 +142,19 @@ namespace UnityEngine
         public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0, 1);
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 
-        // The critically damped spring of Unity's Mathf.SmoothDamp, over this frame's deltaTime.
+        /// <summary>
+        /// Eases current toward target as a critically damped spring that gets there in about
+        /// smoothTime; the speed is kept in currentVelocity between frames. Each frame follows the
+        /// spring's exact motion over deltaTime.
+        /// </summary>
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
         {
-            float deltaTime = Time.deltaTime;
-            smoothTime = Math.Max(0.0001f, smoothTime);
-            float omega = 2f / smoothTime, x = omega * deltaTime;
-            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-            float change = current - target, originalTo = target;
-            target = current - change;
-            float temp = (currentVelocity + omega * change) * deltaTime;
-            currentVelocity = (currentVelocity - omega * temp) * exp;
-            float output = target + (change + temp) * exp;
-            if (originalTo - current > 0 == output > originalTo)
-            {
-                output = originalTo;
-                currentVelocity = (output - originalTo) / deltaTime;
-            }
-            return output;
+            float rate = 2f / smoothTime, dt = Time.deltaTime;
+            float offset = current - target, pull = currentVelocity + rate * offset;
+            float fade = (float)Math.Exp(-rate * dt);
+            currentVelocity = (currentVelocity - rate * pull * dt) * fade;
+            return target + (offset + pull * dt) * fade;
         }
     }
 

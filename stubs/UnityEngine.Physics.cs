@@ -11,13 +11,12 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
         public bool useGravity = true;
         bool kinematic;
         public bool isKinematic { get => kinematic; set { kinematic = value; if (value) velocity = Vector3.zero; } }
 
         public void AddRelativeForce(float x, float y, float z, ForceMode mode) =>
-            velocity += transform.rotation * new Vector3(x, y, z) / mass * (mode == ForceMode.Impulse ? 1 : Time.fixedDeltaTime);
+            velocity += transform.rotation * new Vector3(x, y, z) * (mode == ForceMode.Impulse ? 1 : Time.fixedDeltaTime);
     }
 
     public class Collider : Component
@@ -25,15 +24,13 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
-        internal virtual Vector3 Center => transform.position;
+        internal Vector3 Center => transform.position;
         internal virtual Vector3 Half => Vector3.zero;
     }
 
     public class SphereCollider : Collider
     {
-        public Vector3 center;
         public float radius = 0.5f;
-        internal override Vector3 Center => transform.TransformPoint(center);
         internal float WorldRadius
         {
             get { Vector3 s = transform.lossyScale; return radius * Mathf.Abs(System.Math.Max(s.x, System.Math.Max(s.y, s.z))); }
@@ -42,9 +39,7 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
-        internal override Vector3 Center => transform.TransformPoint(center);
         internal override Vector3 Half
         {
             get { Vector3 s = Vector3.Scale(transform.lossyScale, size) / 2; return new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)); }
@@ -55,7 +50,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics

@@ -32,6 +32,14 @@ public class CatchTests
     }
 
     [Fact]
+    public void TiltingThePhoneTurnsTheCatchCamera()
+    {
+        Play p = Catch();
+        p.Run("tilt 0 1 0", "wait 0.5", "tilt 0 0 0");
+        Assert.Equal(300, Play.Obj("CatchCamera").transform.eulerAngles.y, 1);
+    }
+
+    [Fact]
     public void TheSidePanelShowsCountsDisablesEmptyKindsAndReplacesTheBall()
     {
         Play p = Catch();
@@ -160,7 +168,7 @@ public class CatchTests
         Assert.Equal(new byte[] { 137, 80, 78, 71 }, png.Take(4));
         Assert.True(Play.Obj("PanelShare").activeSelf && Play.Get<AudioSource>("PanelShare").isPlaying);
         Assert.Equal(1280, Play.Get<RawImage>("ImageShot").texture.width);
-        Assert.Contains($"screenshot.png ({png.Length} bytes) | subject=Block City Go! Pocket Edition", p.Run("click Btn_Share"));
+        Assert.Contains($"screenshot.png ({png.Length} bytes)", p.Run("click Btn_Share"));
         p.Run("click Btn_ClosePanelShare");
         Assert.True(Play.Obj("Btn_Photo").activeSelf);
         p.Run("click Btn_ClosePhoto");

@@ -183,9 +183,12 @@ public class CityTests
         int gifts = Play.Obj("MetalBox(Clone)").GetComponentsInChildren<Gift>().Length;
         Assert.Equal(2, gifts);
         int before = Mc.cantKey + Mc.cantCash + Mc.cantPokeball.Sum() + Mc.cantItems.Sum();
-        p.Run("click Btn_OpenBox");
+        p.Run("click Btn_OpenBox", "wait 0.1");
         Assert.True(Mc.zoomCamera.enabled);
-        p.Run("wait 1.1");
+        Assert.Equal(new Vector3(20, 0, 0), Player.target);
+        Vector3 look = Play.Obj("ZoomCamera").transform.forward, toBox = (Player.target - Play.Obj("ZoomCamera").transform.position).normalized;
+        Assert.True((look - toBox).magnitude < 0.01f);
+        p.Run("wait 1");
         Assert.False(Mc.zoomCamera.enabled);
         p.Run("wait 0.3");
         Assert.Equal(9, Mc.cantKey);
@@ -421,7 +424,7 @@ public class CityTests
     }
 
     [Fact]
-    public void TheCameraHidesAMeshInItsWayEffectsGoAndTheZoomCameraLooksAtTheBox()
+    public void TheCameraHidesAMeshInItsWayAndEffectsGo()
     {
         Play p = City(1);
         p.Run("wait 0.1");
@@ -431,12 +434,6 @@ public class CityTests
         Assert.True(Play.Get<MeshRenderer>("Lamp").enabled);
         p.Run("wait 4");
         Assert.Null(Play.Obj("SpawnEffect(Clone)"));
-        p = City(1);
-        Walk(p, 0.9f, 1.85f);
-        p.Run("click Btn_OpenBox", "wait 0.1");
-        Assert.Equal(new Vector3(20, 0, 0), Player.target);
-        Vector3 look = Play.Obj("ZoomCamera").transform.forward, toBox = (Player.target - Play.Obj("ZoomCamera").transform.position).normalized;
-        Assert.True((look - toBox).magnitude < 0.01f);
     }
 
     [Fact]

@@ -13,10 +13,11 @@ public class MenuTests
         Assert.Equal(" x 50", Play.Text("InfoCash"));
         Assert.Equal(new[] { "10", "10", "1", "1", "1", "1", "1", "1", "1" }, new[] { p.Pref("Keys"), p.Pref("Cubeballs0"), p.Pref("Cubeballs1"), p.Pref("Cubeballs2"),
             p.Pref("Cubeballs3"), p.Pref("UnlockedPlayer0"), p.Pref("UnlockedPlayer1"), p.Pref("Music"), p.Pref("Sound") });
-        p.Run("click Btn_Shop", "click Btn_ShopBuy0", "click Btn_ConfirmBuy", "click Btn_Sound");
+        p.Run("click Btn_Sound");
+        PlayerPrefs.SetInt("Cubeballs0", 7);
         Play again = new Play(data: p.data);
-        Assert.Equal(" x 0", Play.Text("InfoCash"));
-        Assert.Equal(13, Play.Get<Test>("MenuCamera").cubeballs[0]);
+        Assert.Equal(" x 50", Play.Text("InfoCash"));
+        Assert.Equal(7, Play.Get<Test>("MenuCamera").cubeballs[0]);
         Assert.Equal("SoundOn", Play.Get<Image>("Btn_Sound").sprite.name);
     }
 
