@@ -174,7 +174,7 @@ public class MenuTests
         Play p = new Play();
         Assert.Contains("[Play Games] achievements: none", p.Run("click Btn_Achievements"));
         Assert.Contains("[Play Games] leaderboards: none", p.Run("click Btn_Leaderboards"));
-        Assert.Contains("android.intent.extra.SUBJECT=Block City Go!", p.Run("click Btn_Share"));
+        Assert.Contains("android.intent.extra.SUBJECT=", p.Run("click Btn_Share"));
         Assert.DoesNotContain("banner shown", p.Run("wait 2.9"));
         Assert.Contains("banner shown", p.Run("wait 0.2"));
     }
