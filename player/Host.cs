@@ -41,7 +41,7 @@ public class Host
         {
             case "wait": Wait(F(1)); return "";
             case "click": return Click(w[1]);
-            case "key": Input.PressKey(w[1]); Engine.Frame(); return "";
+            case "key": Input.PressKey(w[1]); Engine.Frame(); if (w.Length > 2) Wait(F(2)); Input.ReleaseKeys(); return "";
             case "swipe": Swipe(new Vector2(F(1), F(2)), new Vector2(F(3), F(4)), F(5)); return "";
             case "stick": return Stick(w[1], F(2), F(3));
             case "tilt": Input.gyro.rotationRateUnbiased = new Vector3(F(1), F(2), F(3)); return "";
@@ -76,7 +76,7 @@ public class Host
         Engine.Frame();
         for (int i = 1; i < n; i++)
         {
-            Input.SetTouch(from + (to - from) * (i / (float)(n - 1)), TouchPhase.Moved);
+            Input.SetTouch(from + (to - from) * (i / (float)(n - 1)), (to - from).magnitude == 0 ? TouchPhase.Stationary : TouchPhase.Moved);
             Engine.Frame();
         }
         Input.SetTouch(to, TouchPhase.Ended);

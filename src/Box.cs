@@ -117,12 +117,13 @@ public class Box : MonoBehaviour {
 
     void Update()
     {
-        // Opened with fewer than six children: runs the opening path with zero value and shows the
-        // empty label.
+        // Opened with fewer than six children: runs the opening path once with zero value and
+        // shows the empty label.
         if (transform.childCount < 6 && open && stay)
         {
             StartCoroutine(BoxAnimation("", 0, 0, 0));
             StartCoroutine(EmptyText());
+            open = false;
         }
 
         // Leaving the trigger, or BoxAnimation clearing stay, cancels a pending open.
@@ -185,7 +186,8 @@ public class Box : MonoBehaviour {
         withKey.enabled = isAct;
 
         // Clicking only sets open. A gift's OnTriggerStay then starts BoxAnimation while the
-        // player stays inside.
+        // player stays inside. The shared button keeps only the latest crate's listener.
+        btn_openBox.onClick.RemoveAllListeners();
         btn_openBox.onClick.AddListener(() => {
 
             open = true;

@@ -52,6 +52,8 @@ public class DoorOffice : MonoBehaviour {
             withKey.enabled = false;
         }
 
+        // The shared button keeps only the latest door's listener.
+        btn_Office.onClick.RemoveAllListeners();
         btn_Office.onClick.AddListener(() =>
         {
             officeScript.Open();

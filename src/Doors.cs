@@ -63,6 +63,16 @@ public class Doors : MonoBehaviour
         
     }
 
+    void OnTriggerExit(Collider col)
+    {
+        if (col.gameObject.tag == "Player")
+        {
+            inFront = false;
+            active = false;
+            ActButtonOpen(active);
+        }
+    }
+
     public void Open()
     {
         if (inFront)

@@ -177,7 +177,9 @@ public class Dumpster : MonoBehaviour {
         btn_CheckGarbage.GetComponentInChildren<Text>().enabled = isAct;
 
         // Searching hides the button at once through openYet. After 1.2 s open is set, and the
-        // gift's OnTriggerStay then calls OpenDumpster.
+        // gift's OnTriggerStay then calls OpenDumpster. The shared button keeps only the latest
+        // dumpster's listener.
+        btn_CheckGarbage.onClick.RemoveAllListeners();
         btn_CheckGarbage.onClick.AddListener(() => { StartCoroutine(CheckGarbage()); });
     }
 

@@ -204,7 +204,7 @@ public class ManagerCatch : MonoBehaviour
         actualPixelmon.transform.localScale = new Vector3(actualPixelmon.transform.localScale.x * 0.75f, actualPixelmon.transform.localScale.y * 0.75f, actualPixelmon.transform.localScale.z * 0.75f);
         actualPixelmon.GetComponent<Rigidbody>().useGravity = false;
         actualPixelmon.transform.position = zoomObj.transform.position;
-        actualPixelmon.transform.rotation = Quaternion.Euler(actualPixelmon.transform.rotation.x, actualPixelmon.transform.rotation.x - 180, actualPixelmon.transform.rotation.z);
+        actualPixelmon.transform.rotation = Quaternion.Euler(actualPixelmon.transform.eulerAngles.x, actualPixelmon.transform.eulerAngles.y - 180, actualPixelmon.transform.eulerAngles.z);
         actualPixelmon.transform.parent = zoomObj;
 
     }

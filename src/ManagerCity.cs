@@ -673,6 +673,7 @@ public class ManagerCity : MonoBehaviour {
 				} else {
 					img_Inventory [i].enabled = true;
 				}
+				text_Inventory [i].text = " X " + cantCash;
 			}
 		}
 	}
@@ -744,7 +745,9 @@ public class ManagerCity : MonoBehaviour {
 		animStateCubedata = false;
 		cubeData.GetComponent<Pixelmon>().anim.SetBool("Cast Spell", true);
 		yield return new WaitForSeconds (0.8f);
-		cubeData.GetComponent<Pixelmon>().anim.SetBool("Cast Spell", false);
+		// Closing the data scene within the 0.8 s destroys the creature first.
+		if (cubeData != null)
+			cubeData.GetComponent<Pixelmon>().anim.SetBool("Cast Spell", false);
 		yield return 0;
 	}
 	//Show panel when you get player unlocked(catch cubemons) 

@@ -40,7 +40,7 @@ public class Office : MonoBehaviour
         if (toDoorDown)
         {
             player.transform.position = doorDown.position;
-            player.transform.eulerAngles = new Vector3(doorDown.transform.localEulerAngles.x, transform.localEulerAngles.y + 180, doorDown.transform.localEulerAngles.z);
+            player.transform.eulerAngles = new Vector3(doorDown.transform.localEulerAngles.x, doorDown.eulerAngles.y + 180, doorDown.transform.localEulerAngles.z);
         }
     }
 }

@@ -119,7 +119,7 @@ public class Pixelmon : MonoBehaviour
 
         }
 
-        if (managerCity.sound)
+        if (managerCity != null && managerCity.sound)
         {
             //Sonido del pixel
             timeSound -= Time.deltaTime;

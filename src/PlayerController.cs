@@ -55,7 +55,7 @@ public class PlayerController : MonoBehaviour
         Destroy(actualSkinPlayer);
 
         // The saved "skin" index must lie within personajes. The skin is placed 1.55 below the
-        // player's pivot, parented to it and tagged so Start can find its Animator.
+        // player's pivot, parented to it and tagged; Start takes its Animator.
         regPersonaje = PlayerPrefs.GetInt("skin");
 
         skinPlayer = Instantiate(personajes[regPersonaje],new Vector3(this.transform.position.x,this.transform.position.y-1.55f,this.transform.position.z) , this.transform.rotation);
@@ -67,7 +67,7 @@ public class PlayerController : MonoBehaviour
     void Start()
     {
 
-        anim = GameObject.FindGameObjectWithTag("Personaje").GetComponent<Animator>();
+        anim = skinPlayer.GetComponent<Animator>();
         rb = gameObject.GetComponent<Rigidbody>();
 
         mc = GameObject.FindGameObjectWithTag("Code").GetComponent<ManagerCity>();
@@ -98,6 +98,7 @@ public class PlayerController : MonoBehaviour
         {
             // Health is held at 1 rather than reaching zero while the death sequence runs.
             curHealth =1;
+            damage = 0;
             walk = false;
             run = false;
             waterSound = false;
@@ -316,8 +317,8 @@ public class PlayerController : MonoBehaviour
         if (col.gameObject != null)
         {
             // After the Dead trigger has set isDown, the next collision of any kind kills the
-            // player.
-            if (isDown)
+            // player, unless the death has already started.
+            if (isDown && !isDeath)
             {
                 StartCoroutine(PlayerDeath());
             }

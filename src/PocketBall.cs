@@ -107,6 +107,8 @@ public class PocketBall : MonoBehaviour {
                     case TouchPhase.Began:
                         directionChosen = false;
                         startPos = touch.position;
+                        direction = Vector2.zero;
+                        timeTouch = 0;
                         inTimeTouch = true;
                         break;
 
@@ -116,8 +118,9 @@ public class PocketBall : MonoBehaviour {
 
                     case TouchPhase.Ended:
                         // The swipe must move at least 200 pixels upward, and timeTouch must reach
-                        // 0.2 seconds. timeTouch only grows while inTimeTouch is set.
-                        if (timeTouch >= 0.2f && direction.y >= 200)
+                        // 0.2 seconds. timeTouch only grows while inTimeTouch is set. No swipe throws
+                        // while a ball is in flight.
+                        if (timeTouch >= 0.2f && direction.y >= 200 && !pulsado)
                         {
                             inTimeTouch = false;
                             directionChosen = true;
@@ -154,8 +157,8 @@ public class PocketBall : MonoBehaviour {
             
         }
 
-        // pulsado blocks repeated Jump throws until it is cleared on landing or after a failed
-        // last ball. barra selects the random-lift impulse.
+        // pulsado blocks repeated throws until it is cleared on landing or after a failed last
+        // ball. barra selects the random-lift impulse.
         if (Input.GetButtonDown("Jump"))
         {
             if (!pulsado)
@@ -208,6 +211,7 @@ public class PocketBall : MonoBehaviour {
             // Cleared in the same physics step so the impulse and the ball count change happen
             // once per throw.
             directionChosen = false;
+            pulsado = true;
             rotateNow = true;
             // The count drops at throw time, so a later check of <= 0 means the last ball is
             // already in flight.
@@ -231,6 +235,7 @@ public class PocketBall : MonoBehaviour {
                 barra = false;
             }
             pulsado = false;
+            barra = false;
             rb.useGravity = false;
             rb.isKinematic = true;
             rotateNow = false;

@@ -64,7 +64,9 @@ public class SaveScreen : MonoBehaviour
         // ReadPixels must run after rendering finishes, or it captures an incomplete frame.
         yield return new WaitForEndOfFrame();
  
-        // A new texture is made on every capture, sized to the current screen.
+        // A new texture is made on every capture, sized to the current screen; the previous one is
+        // released.
+        Destroy(screenTexture);
         screenTexture=new Texture2D(Screen.width,Screen.height,TextureFormat.RGB24,true);
         screenTexture.ReadPixels(new Rect(0,0,Screen.width,Screen.height),0,0);
         screenTexture.Apply();

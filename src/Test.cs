@@ -405,9 +405,9 @@ public class Test : MonoBehaviour
             btn_Play.GetComponentInParent<Transform>().rotation = Quaternion.Euler(0, 0, 0);
         }
 
-        // GetKey rather than GetKeyDown, so this runs on every frame the key is held. Escape first
+        // GetKeyDown, so this runs once a press however long the key is held. Escape first
         // closes any open panel. Only when none was open does it show the rate or exit prompt.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             bool x = true;
 
@@ -518,7 +518,9 @@ public class Test : MonoBehaviour
         animStateCubedata = false;
         cubeData.GetComponent<Pixelmon>().anim.SetBool("Cast Spell", true);
         yield return new WaitForSeconds(0.8f);
-        cubeData.GetComponent<Pixelmon>().anim.SetBool("Cast Spell", false);
+        // Closing the data view within the 0.8 s destroys the creature first.
+        if (cubeData != null)
+            cubeData.GetComponent<Pixelmon>().anim.SetBool("Cast Spell", false);
         yield return 0;
     }
 
@@ -816,6 +818,8 @@ public class Test : MonoBehaviour
                 {
                     img_Inventory[i].enabled = true;
                 }
+
+                text_Inventory[i].text = " X " + cash.ToString();
             }
         }
     }
@@ -826,10 +830,12 @@ public class Test : MonoBehaviour
 
         if(sound)
         {
+            PlayerPrefs.SetInt("Sound", 1);
             btn_Sound.GetComponent<Image>().sprite = imgBtnSoundOn;
         }
         else
         {
+            PlayerPrefs.SetInt("Sound", 0);
             btn_Sound.GetComponent<Image>().sprite = imgBtnSoundOff;
         }
     }
@@ -849,11 +855,13 @@ public class Test : MonoBehaviour
 
         if (music)
         {
+            PlayerPrefs.SetInt("Music", 1);
             audioSource.Play();
             btn_Music.GetComponent<Image>().sprite = imgBtnMusicOn;
         }
         else
         {
+            PlayerPrefs.SetInt("Music", 0);
             audioSource.Stop();
             btn_Music.GetComponent<Image>().sprite = imgBtnMusicOff;
         }

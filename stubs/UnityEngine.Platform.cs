@@ -21,32 +21,34 @@ namespace UnityEngine
     public static class Input
     {
         static readonly List<Touch> frameTouches = new List<Touch>();
-        static readonly HashSet<string> keysDown = new HashSet<string>();
+        static readonly HashSet<string> keysDown = new HashSet<string>(), keysHeld = new HashSet<string>();
         public static Gyroscope gyro { get; } = new Gyroscope();
         public static Vector3 mousePosition { get; private set; }
 
-        /// <summary>The start's input for the next frame: one finger, and keys pressed for one frame.</summary>
+        /// <summary>The start's input for the next frame: one finger, and keys pressed (down for one frame, held until released).</summary>
         public static void SetTouch(Vector2 position, TouchPhase phase)
         {
             frameTouches.Clear();
             frameTouches.Add(new Touch { position = position, phase = phase });
             mousePosition = position;
         }
-        public static void PressKey(string key) => keysDown.Add(key);
+        public static void PressKey(string key) { keysDown.Add(key); keysHeld.Add(key); }
+        public static void ReleaseKeys() => keysHeld.Clear();
         internal static void EndFrame()
         {
             keysDown.Clear();
             if (frameTouches.Count > 0 && (frameTouches[0].phase == TouchPhase.Ended)) frameTouches.Clear();
             else if (frameTouches.Count > 0) frameTouches[0] = new Touch { position = frameTouches[0].position, phase = TouchPhase.Stationary };
         }
-        internal static void Clear() { frameTouches.Clear(); keysDown.Clear(); gyro.rotationRateUnbiased = Vector3.zero; }
+        internal static void Clear() { frameTouches.Clear(); keysDown.Clear(); keysHeld.Clear(); gyro.rotationRateUnbiased = Vector3.zero; }
 
         public static int touchCount => frameTouches.Count;
         public static Touch[] touches => frameTouches.ToArray();
         public static Touch GetTouch(int index) => frameTouches[index];
         public static bool GetMouseButton(int button) => button == 0 && frameTouches.Count > 0;
         public static bool GetKeyDown(string name) => keysDown.Contains(name);
-        public static bool GetKey(KeyCode key) => keysDown.Contains(key.ToString().ToLowerInvariant());
+        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key.ToString().ToLowerInvariant());
+        public static bool GetKey(KeyCode key) => keysHeld.Contains(key.ToString().ToLowerInvariant());
         public static bool GetButtonDown(string button) => button == "Jump" && keysDown.Contains("space");
     }
 

@@ -10,6 +10,7 @@ namespace UnityEngine.Events
     {
         internal List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
+        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke()
         {
             // A listener whose target is a destroyed object is not called.

@@ -64,6 +64,10 @@ public class CatchTests
         p.Run("wait 1.8");
         Assert.Equal(9, Mc.cantPokeball[0]);
         Assert.Equal(new Vector3(0, -0.5f, 1), Ball.transform.position);
+        p.Run("swipe 640 300 640 300 0.3", "wait 2");
+        Assert.Equal(9, Mc.cantPokeball[0]);
+        p.Run("swipe 640 100 1240 400 0.3", "swipe 640 100 1240 400 0.3", "wait 2");
+        Assert.Equal(8, Mc.cantPokeball[0]);
         Mc.cantPokeball[0] = 1;
         p.Run("swipe 640 100 1240 400 0.3", "wait 2");
         Assert.Null(Ball);
@@ -169,8 +173,11 @@ public class CatchTests
         Assert.True(Play.Obj("PanelShare").activeSelf && Play.Get<AudioSource>("PanelShare").isPlaying);
         Assert.Equal(1280, Play.Get<RawImage>("ImageShot").texture.width);
         Assert.Contains($"screenshot.png ({png.Length} bytes)", p.Run("click Btn_Share"));
+        Texture first = Play.Get<RawImage>("ImageShot").texture;
         p.Run("click Btn_ClosePanelShare");
         Assert.True(Play.Obj("Btn_Photo").activeSelf);
+        p.Run("click Btn_Photo", "wait 0.1", "click Btn_ClosePanelShare");
+        Assert.True(first == null && Play.Get<RawImage>("ImageShot").texture != null);
         p.Run("click Btn_ClosePhoto");
         Assert.True(ball.activeSelf && Play.Obj("Btn_ShopCatch").activeSelf && Play.Obj("Btn_Camera").activeSelf);
     }

@@ -98,6 +98,8 @@ public class CityTests
         p.Run("wait 1.2");
         Assert.True(Play.Obj("PanelDead").activeSelf);
         Assert.Equal("Dead", Player.sound.clip.name);
+        p.Run("wait 1");
+        Assert.False(Player.sound.isPlaying);
         p.Run("click Btn_DeadNotSave", "wait 0.1");
         Assert.Equal("Marquesina", Play.Scene);
         Assert.Null(p.Pref("Item5"));
@@ -160,6 +162,7 @@ public class CityTests
         Play p = City(2);
         Walk(p, 0.9f, 0.7f);
         Assert.False(Play.Get<Image>("Btn_OpenBox").enabled || Play.Get<Image>("WithKeyBox").enabled);
+        Assert.Single(Play.Get<Button>("Btn_CheckDumpster").onClick.listeners);
         p.Run("click Btn_CheckDumpster");
         Assert.Equal("Garbage", Mc.audioItem.clip.name);
         Assert.Contains("hidden", p.Run("click Btn_CheckDumpster"));
@@ -180,6 +183,7 @@ public class CityTests
         Play p = City(1);
         Walk(p, 0.9f, 1.85f);
         Assert.True(Play.Get<Image>("Btn_OpenBox").enabled);
+        Assert.Single(Play.Get<Button>("Btn_OpenBox").onClick.listeners);
         int gifts = Play.Obj("MetalBox(Clone)").GetComponentsInChildren<Gift>().Length;
         Assert.Equal(2, gifts);
         int before = Mc.cantKey + Mc.cantCash + Mc.cantPokeball.Sum() + Mc.cantItems.Sum();
@@ -215,6 +219,7 @@ public class CityTests
         Play p = City();
         Walk(p, 0.9f, 0.85f, -1);
         Assert.True(Play.Get<Image>("WithKey").enabled);
+        Assert.Single(Play.Get<Button>("Btn_Office").onClick.listeners);
         p.Run("click Btn_Office", "wait 0.1");
         Assert.Equal(10, Play.Obj("Player").transform.position.y, 1);
         Assert.Equal(9, Mc.cantKey);
@@ -229,6 +234,10 @@ public class CityTests
         Play p = City();
         Assert.Contains("hidden", p.Run("click Btn_Open"));
         p.Run("stick MoveStick 0 1", "wait 2", "stick MoveStick 0 0", "wait 0.1");
+        Walk(p, 1.8f, 1);
+        Assert.Contains("hidden", p.Run("click Btn_Open", "wait 2"));
+        Assert.Equal(0, Play.Obj("DoorSlab").transform.position.x, 1);
+        Walk(p, 1.8f, 1);
         p.Run("click Btn_Open", "wait 2");
         Assert.Equal(3, Play.Obj("DoorSlab").transform.position.x, 1);
         Assert.False(Play.Get<Image>("Btn_Open").enabled);

@@ -18,7 +18,7 @@ public class MenuTests
         Play again = new Play(data: p.data);
         Assert.Equal(" x 50", Play.Text("InfoCash"));
         Assert.Equal(7, Play.Get<Test>("MenuCamera").cubeballs[0]);
-        Assert.Equal("SoundOn", Play.Get<Image>("Btn_Sound").sprite.name);
+        Assert.Equal("SoundOff", Play.Get<Image>("Btn_Sound").sprite.name);
     }
 
     [Fact]
@@ -101,26 +101,24 @@ public class MenuTests
         p = new Play(data: p.data);
         Assert.Equal("Collector\n1/4", Play.Text("CatchedText"));
         Assert.False(Play.Get<Button>("Cubeling").interactable);
-        p.Run("click Btn_Cubemons", "click Blokko");
+        Assert.DoesNotContain("Exception", p.Run("click Btn_Cubemons", "click Blokko", "wait 0.5"));
         Assert.Equal(("Blokko", "55\n45\n35\n30 kg\nRock"), (Play.Text("TittleCubemonData"), Play.Text("Datos")));
         Assert.True(Play.Get<Camera>("CubemonCamera").enabled);
         p.Run("click Btn_ImgCubemonData");
         Assert.True(Play.Get<Animator>("Blokko(Clone)").GetBool("Cast Spell"));
         Assert.Equal("BlokkoSpell", Play.Get<AudioSource>("Blokko(Clone)").clip.name);
-        p.Run("click Btn_CloseCubemonData");
+        Assert.DoesNotContain("Exception", p.Run("click Btn_CloseCubemonData", "wait 1"));
         Assert.Null(Play.Obj("Blokko(Clone)"));
         Assert.False(Play.Obj("PanelCubemonData").activeSelf);
     }
 
     [Fact]
-    public void MusicAndSoundButtonsSwitchAndTheNextSaveKeepsThem()
+    public void MusicAndSoundButtonsSwitchAndAreSavedAtOnce()
     {
         Play p = new Play();
         p.Run("click Btn_Music", "click Btn_Sound");
         Assert.Equal(("MusicOff", "SoundOff"), (Play.Get<Image>("Btn_Music").sprite.name, Play.Get<Image>("Btn_Sound").sprite.name));
         Assert.False(Play.Get<AudioSource>("MenuMusic").isPlaying);
-        Assert.Equal("1", p.Pref("Music"));
-        p.Run("click Btn_Play");
         Assert.Equal(("0", "0"), (p.Pref("Music"), p.Pref("Sound")));
     }
 
@@ -142,7 +140,7 @@ public class MenuTests
     public void EscapeClosesAnOpenPanelBeforeItPrompts()
     {
         Play p = new Play(seed: 1);
-        p.Run("click Btn_Shop", "click Btn_Inventory", "key escape", "wait 0.1");
+        p.Run("click Btn_Shop", "click Btn_Inventory", "key escape 0.2", "wait 0.1");
         Assert.False(Play.Get<Animator>("PanelShop").GetBool("Show"));
         Assert.False(Play.Get<Animator>("PanelInventory").GetBool("Show"));
         Assert.False(Play.Obj("PanelRate").activeSelf || Play.Obj("PanelExit").activeSelf);

@@ -20,15 +20,16 @@ public class Play
 
     string Do(Action a)
     {
-        TextWriter old = Console.Out;
+        TextWriter old = Console.Out, oldError = Console.Error;
         StringWriter sw = new StringWriter();
         Console.SetOut(sw);
+        Console.SetError(sw);
         try { a(); }
-        finally { Console.SetOut(old); }
+        finally { Console.SetOut(old); Console.SetError(oldError); }
         return sw.ToString();
     }
 
-    /// <summary>Runs command lines; returns everything printed and said.</summary>
+    /// <summary>Runs command lines; returns everything printed and said, errors included.</summary>
     public string Run(params string[] lines) => Do(() => { foreach (string l in lines) Console.WriteLine(host.Run(l)); });
 
     public static GameObject Obj(string name) =>
