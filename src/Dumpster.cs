@@ -66,8 +66,7 @@ public class Dumpster : MonoBehaviour {
             }
             if (nro > 25 && nro <= 50)
             {
-                int itult = Random.Range(3, mc.items.Length);
-                it = itult;
+                it = Random.Range(3, mc.items.Length);
             }
 
 

@@ -376,8 +376,6 @@ public class ManagerCity : MonoBehaviour {
 		hunterText.text = "Hunter\n" + hunter.ToString();
 		//frame rate 
 		deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
-		float msec = deltaTime * 1000.0f;
-		float fps = 1.0f / deltaTime;
 
 		//Control the panels that are being shown
 		if (sceneCity.activeInHierarchy == true) {
@@ -481,20 +479,18 @@ public class ManagerCity : MonoBehaviour {
 		// pitch but faces the way the point faces.
 		point.transform.eulerAngles = new Vector3(pixel.transform.localEulerAngles.x, point.transform.localEulerAngles.y, point.transform.localEulerAngles.z);
 		//cubemon prefab
-		GameObject newCube = Instantiate(pixel, point.transform.position, Quaternion.Euler(point.transform.eulerAngles)) as GameObject;
+		GameObject newCube = Instantiate(pixel, point.transform.position, Quaternion.Euler(point.transform.eulerAngles));
 		newCube.transform.parent = sceneCity.transform;
 		//effect when cubemon apear
-		GameObject newEffectSmall = Instantiate(effect, point.transform.position, Quaternion.Euler(point.transform.eulerAngles)) as GameObject;
+		GameObject newEffectSmall = Instantiate(effect, point.transform.position, Quaternion.Euler(point.transform.eulerAngles));
 		newEffectSmall.transform.parent = sceneCity.transform;
-		GameObject newEffectBig =  Instantiate(bigEffect, point.transform.position, Quaternion.Euler(point.transform.eulerAngles)) as GameObject;
+		GameObject newEffectBig =  Instantiate(bigEffect, point.transform.position, Quaternion.Euler(point.transform.eulerAngles));
 		newEffectBig.transform.parent = sceneCity.transform;
 		//number of cubemon on screen
 		contPixEnPantalla ++;
 		// The float overload of Random.Range includes both ends, so the next spawn waits between
 		// t1 and t2 seconds.
-		float t = UnityEngine.Random.Range(t1, t2);
-		//cubemon timer
-		tiempo = t;
+		tiempo = UnityEngine.Random.Range(t1, t2);
 	}
 	//create box in differente points 
 	public void CreateBox() {
@@ -504,7 +500,7 @@ public class ManagerCity : MonoBehaviour {
 			int valor = UnityEngine.Random.Range(0, 2);
 			if (valor == 1) {
 				int randBox = UnityEngine.Random.Range(0, box.Length);
-				GameObject newBox = Instantiate(box[randBox], pointsCreateBox[i].transform.position, Quaternion.Euler(pointsCreateBox[i].transform.eulerAngles)) as GameObject;
+				GameObject newBox = Instantiate(box[randBox], pointsCreateBox[i].transform.position, Quaternion.Euler(pointsCreateBox[i].transform.eulerAngles));
 				newBox.transform.parent = sceneCity.transform;
 			}
 		}
@@ -556,7 +552,7 @@ public class ManagerCity : MonoBehaviour {
 		pixel.GetComponent<Pixelmon>().numPoint = numberPoint;
 		point.transform.eulerAngles = new Vector3(pixel.transform.localEulerAngles.x, point.transform.localEulerAngles.y, point.transform.localEulerAngles.z);
 		//cubemon prefab
-		GameObject newCube = Instantiate(pixel, point.transform.position, Quaternion.Euler(point.transform.eulerAngles)) as GameObject;
+		GameObject newCube = Instantiate(pixel, point.transform.position, Quaternion.Euler(point.transform.eulerAngles));
 	}
 
 	//Save game and load main menu scene
@@ -816,7 +812,7 @@ public class ManagerCity : MonoBehaviour {
 		if (music == true) {
 			audioSource.Pause ();
 		}
-		cubeData = Instantiate (cubemons [select], pointInstance.transform.position, pointInstance.transform.rotation) as GameObject;
+		cubeData = Instantiate (cubemons [select], pointInstance.transform.position, pointInstance.transform.rotation);
 		// Kinematic so physics does not move the display model.
 		cubeData.GetComponent<Rigidbody>().isKinematic = true;
 		datos.text = cubeData.GetComponent<Pixelmon> ().strength + "\n" + cubeData.GetComponent<Pixelmon> ().resistance + "\n" + cubeData.GetComponent<Pixelmon> ().attack + "\n" + cubeData.GetComponent<Pixelmon> ().weight + "\n" + cubeData.GetComponent<Pixelmon> ().typeAttack;
