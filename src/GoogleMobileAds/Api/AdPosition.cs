@@ -1,4 +1,3 @@
-using pb = global::GoogleMobileAds;
 namespace GoogleMobileAds.Api {
 /// <summary>
 /// Fixed screen anchors for placing an ad view.

@@ -1,4 +1,3 @@
-using pb = global::GoogleMobileAds;
 namespace GoogleMobileAds.Api {
 /// <summary>
 /// Gender values that can be set on an ad request.

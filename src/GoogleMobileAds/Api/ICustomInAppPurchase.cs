@@ -1,5 +1,4 @@
 using UnityEngine;
-using pb=global::GoogleMobileAds;
 namespace GoogleMobileAds.Api {
 /// <summary>
 /// An in-app purchase from an ad. Report the outcome once through RecordResolution.

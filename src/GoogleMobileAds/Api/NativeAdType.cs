@@ -1,4 +1,3 @@
-using pb = global::GoogleMobileAds;
 namespace GoogleMobileAds.Api {
 /// <summary>
 /// Native ad kinds; only custom templates are defined.

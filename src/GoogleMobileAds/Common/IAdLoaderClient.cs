@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using pb = global::GoogleMobileAds;
 namespace GoogleMobileAds.Common {
 /// <summary>
 /// Platform loader for custom native ads. Subscribe to both events before calling LoadAd.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using pb = global::GoogleMobileAds;
 namespace GoogleMobileAds.Common {
 /// <summary>
 /// Platform banner client. Create a view with one of the two overloads before loading, showing or

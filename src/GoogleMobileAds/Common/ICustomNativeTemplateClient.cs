@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using pb=global::GoogleMobileAds;
 namespace GoogleMobileAds.Common {
 /// <summary>
 /// Access to one loaded custom native ad's assets by key, plus click and impression reporting.

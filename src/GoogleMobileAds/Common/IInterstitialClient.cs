@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using pb = global::GoogleMobileAds;
 namespace GoogleMobileAds.Common {
 /// <summary>
 /// Platform interstitial client. Create, then load, and call ShowInterstitial only after IsLoaded
