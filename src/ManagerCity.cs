@@ -571,8 +571,8 @@ public class ManagerCity : MonoBehaviour {
 			PlayerPrefs.SetInt ("CubemonUnlocked" + cubemonCatched, 1);
 		}
 		//Players unlocked
-		foreach(int cubemonCatched in listPlayersUnlocked) {
-			PlayerPrefs.SetInt ("UnlockedPlayer" + cubemonCatched, 1);
+		foreach(int playerUnlocked in listPlayersUnlocked) {
+			PlayerPrefs.SetInt ("UnlockedPlayer" + playerUnlocked, 1);
 		}
 		btn_Save.SetActive (false);
 		PlayerPrefs.SetFloat ("TotalTime", totalTimeGame);

@@ -25,7 +25,7 @@ public class Test : MonoBehaviour
     public string firstGame;
     public Button btn_Play;
     public float distancia;
-    public int cuboCerca,q,f,cash,cantKey;
+    public int cuboCerca,selectedPlayer,stepDirection,cash,cantKey;
     public float smoothSpeed,smoothTime;
     private float posX, posZ, difX;
     public float targetX;
@@ -115,7 +115,7 @@ public class Test : MonoBehaviour
 
             if(firstGame == "false")
             {
-                q = PlayerPrefs.GetInt("skin");
+                selectedPlayer = PlayerPrefs.GetInt("skin");
                 cash = PlayerPrefs.GetInt("Cash");
                 cantKey = PlayerPrefs.GetInt("Keys");
                 // Missing keys read as 0, so an absent slot means zero balls, or locked for the
@@ -140,9 +140,9 @@ public class Test : MonoBehaviour
                         
                 }
 
-                int m = PlayerPrefs.GetInt("Music");
+                int recoverMusic = PlayerPrefs.GetInt("Music");
 
-                if(m == 1)
+                if(recoverMusic == 1)
                 {
                     music = true;
                     btn_Music.GetComponent<Image>().sprite = imgBtnMusicOn;
@@ -155,9 +155,9 @@ public class Test : MonoBehaviour
                     btn_Music.GetComponent<Image>().sprite = imgBtnMusicOff;
                 }
 
-                int sd = PlayerPrefs.GetInt("Sound");
+                int recoverSound = PlayerPrefs.GetInt("Sound");
 
-                if (sd == 1)
+                if (recoverSound == 1)
                 {
                     sound = true;
                     btn_Sound.GetComponent<Image>().sprite = imgBtnSoundOn;
@@ -186,7 +186,7 @@ public class Test : MonoBehaviour
             audioSource.Play();
             sound = true;
 
-            q = 0;
+            selectedPlayer = 0;
             PlayerPrefs.SetInt("UnlockedPlayer" + 0, 1);
             PlayerPrefs.SetInt("UnlockedPlayer" + 1, 1);
             cash = 50;
@@ -230,15 +230,15 @@ public class Test : MonoBehaviour
 
         UnlockedPlayers();        
 
-        // Index q is read straight from PlayerPrefs without a range check. A stored value outside
-        // personajes would throw here.
-        targetX = personajes[q].transform.position.x;
+        // selectedPlayer is read straight from PlayerPrefs without a range check. A stored value
+        // outside personajes would throw here.
+        targetX = personajes[selectedPlayer].transform.position.x;
 
         // Needs at least three characters. The result is half the spacing between slots 1 and 2,
         // plus a small margin.
         difX = (personajes[2].transform.position.x - personajes[1].transform.position.x)/2 + 0.04f;
 
-        f = 1;
+        stepDirection = 1;
 
         cubemonCamera.SetActive(false);
         panelCubemonData.SetActive(false);
@@ -295,7 +295,7 @@ public class Test : MonoBehaviour
         animPanelCubemons.SetBool("Show", showPanelCubemons);
 
         // Color acts as the lock flag: only unlocked (white) characters can be played.
-        if(personajes[q].transform.GetChild(0).GetComponent<SkinnedMeshRenderer>().material.color != Color.white)
+        if(personajes[selectedPlayer].transform.GetChild(0).GetComponent<SkinnedMeshRenderer>().material.color != Color.white)
         {
             btn_Play.interactable = false;
         }
@@ -331,23 +331,23 @@ public class Test : MonoBehaviour
                             if (swipeValue > 0)
                             {
 
-                                if (q <= 0)
+                                if (selectedPlayer <= 0)
                                 {
-                                    q = 0;
+                                    selectedPlayer = 0;
                                 }
 
                                 else
-                                    q--;                                
+                                    selectedPlayer--;                                
                             }
                             else if (swipeValue < 0)
                             {
-                                if (q >= personajes.Length - 1)
+                                if (selectedPlayer >= personajes.Length - 1)
                                 {
-                                    q = personajes.Length - 1;
+                                    selectedPlayer = personajes.Length - 1;
                                 }
 
                                 else
-                                    q++;
+                                    selectedPlayer++;
                             }
                             if(sound)
                                 audioScroll.Play();
@@ -371,26 +371,26 @@ public class Test : MonoBehaviour
         // characters.
         if (Input.GetKeyDown("space"))
         {
-            if (q == 0)
+            if (selectedPlayer == 0)
             {
-                f = 1;
+                stepDirection = 1;
             }
 
 
-            if (q == personajes.Length-1)
+            if (selectedPlayer == personajes.Length-1)
             {
-                f = -1;
+                stepDirection = -1;
             }
 
 
-            q = q + f;
-            targetX = personajes[q].transform.position.x;
+            selectedPlayer = selectedPlayer + stepDirection;
+            targetX = personajes[selectedPlayer].transform.position.x;
             if(sound)
                 audioScroll.Play();
         }
 
         // The camera eases toward the selected character on x and is fixed at z = -15.
-        targetX = personajes[q].transform.position.x;
+        targetX = personajes[selectedPlayer].transform.position.x;
         posX = Mathf.SmoothDamp(transform.position.x, targetX, ref smoothSpeed, smoothTime);
         transform.position = new Vector3(posX, transform.position.y, -15);
 
@@ -409,34 +409,34 @@ public class Test : MonoBehaviour
         // closes any open panel. Only when none was open does it show the rate or exit prompt.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            bool x = true;
+            bool noPanelOpen = true;
 
             if(showPanelShop)
             {
                 ButtonShop(false);
-                x = false;
+                noPanelOpen = false;
             }
 
             if (showPanelInventory)
             {
                 ButtonInventory(false);
-                x = false;
+                noPanelOpen = false;
             }
 
             if (showPanelCubemons)
             {
                 ButtonCubemons(false);
-                x = false;
+                noPanelOpen = false;
             }
 
             if (panelCubemonData.activeInHierarchy)
             {
                 CloseCubemonData();
-                x = false;
+                noPanelOpen = false;
             }
 
-            Debug.Log(x);
-            if (x)
+            Debug.Log(noPanelOpen);
+            if (noPanelOpen)
             {
                 if (!rated && randomRate <= 2)
                 {
@@ -472,7 +472,7 @@ public class Test : MonoBehaviour
     /// </summary>
     void Save()
     {
-        PlayerPrefs.SetInt("skin", q);
+        PlayerPrefs.SetInt("skin", selectedPlayer);
         PlayerPrefs.SetInt("Keys", cantKey);
         PlayerPrefs.SetInt("Cash", cash);
         for (int i = 0; i < cubeballs.Length; i++)
@@ -638,9 +638,9 @@ public class Test : MonoBehaviour
     /// </summary>
     public void PlayerBuy()
     {
-        PlayerPrefs.SetInt("UnlockedPlayer" + q, 1);
+        PlayerPrefs.SetInt("UnlockedPlayer" + selectedPlayer, 1);
         UnlockedPlayers();
-        cash -= playerValue[q];
+        cash -= playerValue[selectedPlayer];
         PlayerPrefs.SetInt("Cash", cash);
     }
 

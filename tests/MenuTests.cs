@@ -35,7 +35,7 @@ public class MenuTests
         p.Run("swipe 300 300 900 300 0.3", "swipe 300 300 900 300 0.3", "swipe 300 300 900 300 0.3", "wait 1");
         Assert.Equal(0, Play.Obj("MenuCamera").transform.position.x, 1);
         p.Run("swipe 600 300 650 300 0.3", "wait 1");
-        Assert.Equal(0, Play.Get<Test>("MenuCamera").q);
+        Assert.Equal(0, Play.Get<Test>("MenuCamera").selectedPlayer);
     }
 
     [Fact]
