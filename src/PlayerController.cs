@@ -88,9 +88,9 @@ public class PlayerController : MonoBehaviour
         imageHealth.GetComponent<Image>().fillAmount = (curHealth / maxHealth);
 
         // Resting sets a negative damage that heals, so health is capped here.
-        if (curHealth >= 100)
+        if (curHealth >= maxHealth)
         {
-            curHealth = 100;
+            curHealth = maxHealth;
 
         }
 
@@ -267,7 +267,7 @@ public class PlayerController : MonoBehaviour
                     walk = false;
                     run = false;
                     waterSound = false;
-                    if (curHealth < 100)
+                    if (curHealth < maxHealth)
                     {
                         if (inWater)
                         {

@@ -170,8 +170,8 @@ public class Test : MonoBehaviour
 
                 }
 
-                // Debug output only.
                 ads.totalHunter = PlayerPrefs.GetInt("TotalHunter");
+                // Debug output only.
                 Debug.Log("Voy a llamar");
             }
         }
@@ -461,7 +461,7 @@ public class Test : MonoBehaviour
         {
             if(PlayerPrefs.GetInt("UnlockedPlayer" + i) == 1)
             {
-                personajes[i].transform.GetChild(0).GetComponent<SkinnedMeshRenderer>().material.color = new Color(1, 1, 1, 1);
+                personajes[i].transform.GetChild(0).GetComponent<SkinnedMeshRenderer>().material.color = Color.white;
                 Destroy(padlock[i]);
             }
         } 
